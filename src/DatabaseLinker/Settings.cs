@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace DatabaseLinker {
+   ///<summary>Klasse, bie die optionalen Settings bereitstellt.</summary>
+   [Serializable]
+   public class Settings {
+      public Settings() {
+         CountShownRecords = 10;
+         CountShownRelationObjects = 10;
+         ShowTaskPaneTab = false;
+      }
+      public int CountShownRecords;
+      public int CountShownRelationObjects;
+      public bool ShowTaskPaneTab;
+
+      public static void SaveSettings(Settings options, String fileName) {
+         try {
+            XmlSerializer serializer = new XmlSerializer(typeof(Settings));
+            TextWriter writer = new StreamWriter(fileName);
+            serializer.Serialize(writer, options);
+            writer.Close();
+         }
+         catch {
+            Elnerex.Utility.ShowWarning(Properties.Resources.ErrorSaveSettings);
+         }
+      }
+      public static Settings LoadSettings(String fileName) {
+         Settings settings = new Settings();
+         try {
+            XmlSerializer serializer = new XmlSerializer(typeof(Settings));
+            TextReader reader = new StreamReader(fileName);
+            settings = (Settings)serializer.Deserialize(reader);
+            reader.Close();
+         }
+         catch {
+         }
+         return (settings);
+      }
+   }
+}
