@@ -11,95 +11,203 @@ namespace DatabaseLinker
 	class BusinessTypeIdentifier
 		: BusinessTypeTopic, IDisposable
 	{
-		public BusinessTypeIdentifier() { }
+		// ********************
+		// * Public Interface *
+		// ********************
 
-		public BusinessTypeIdentifier(Elnerex.MindManager.Interop.Topic topic)
+		public BusinessTypeIdentifier()
+			: base()
 		{
-			CreateBusinessType(topic);
 		}
 
-		public BusinessTypeIdentifier(string uri,
-			DataTable results, Connection connection,
-			DataColumn[] columns, bool includeConfig)
+		public BusinessTypeIdentifier(Topic topic)
 		{
-			CreateBusinessType(uri, results, connection, columns, includeConfig);
+			this.CreateBusinessType(topic);
+			BusinessType.CheckConnection(topic, false);
 		}
 
-		private void RegisterBusinessType(string uri, string connectionUri)
+		public BusinessTypeIdentifier(string uri, DataTable results, Connection connection, DataColumn[] columns, bool includeConfig)
 		{
-			RegisterBusinessType(uri, connectionUri, _application.GetPath(MmDirectory.mmDirectorySystem) + DatabaseLinker.ImagePathBusinessTypeIdentifier);
-
-			if (_isCreated)
-			{
-				AddContextCommand(DatabaseLinker.UriCommandRepresentationMap, 0);
-				AddContextCommand(DatabaseLinker.UriCommandLocalRepresentationSeperator, 1);
-				AddContextCommand(DatabaseLinker.UriCommandSync, 2);
-				AddContextCommand(DatabaseLinker.UriCommandOpenRecord, 3);
-				AddContextCommand(DatabaseLinker.UriCommandEditRecord, 4);
-				AddContextCommand(DatabaseLinker.UriCommandNewRecord, 5);
-				AddContextCommand(DatabaseLinker.UriCommandLocalRepresentation, 6);
-				AddContextCommand(DatabaseLinker.UriCommandMbo, 7);
-
-				_control = _businessType.ContextMenu.AddPopupMenu(Properties.Resources.ControlRelationsCaption, 8);
-
-			}
+			this.CreateBusinessType(uri, results, connection, columns, includeConfig);
 		}
 
-		public void CreateBusinessType(Elnerex.MindManager.Interop.Topic topic)
+		public void CreateBusinessType(Topic topic)
 		{
-
-			RegisterBusinessType(topic.BusinessTopic.BusinessTypeUri, topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri));
+			this.RegisterBusinessType(topic.BusinessTopic.BusinessTypeUri, topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri));
 			_tableName = topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeTable);
 
-			if (_isCreated)
+			if (_isCreated == true)
 			{
-				AddAttributes(topic);
+				this.AddAttributes(topic);
+				this.AddRealtions();
+			};
 
-				AddRealtions();
-			}
-
-			AddRelationControlStrip(topic);
+			this.AddRelationControlStrip(topic);
 		}
 
 		public void CreateBusinessType(string uri, DataTable results, Connection connection, DataColumn[] columms, bool includeConfig)
 		{
-
-			RegisterBusinessType(uri, connection.uri);
+			this.RegisterBusinessType(uri, connection.uri);
 			_tableName = results.TableName;
-			
-			if (_isCreated)
+
+			if (_isCreated == true)
 			{
-				AddAttributes(results, columms, connection, includeConfig);
-
-				AddRealtions();
-			}
-
+				this.AddAttributes(results, columms, connection, includeConfig);
+				this.AddRealtions();
+			};
 		}
+
+		// *********************
+		// * Private Interface *
+		// *********************
+
+		private void RegisterBusinessType(string uri, string connectionUri)
+		{
+			base.RegisterBusinessType(
+				uri,
+				connectionUri,
+				_application.GetPath(MmDirectory.mmDirectorySystem) + DatabaseLinker.ImagePathBusinessTypeIdentifier
+				);
+
+			if (_isCreated == true)
+			{
+				_businessType.ToolTip = Properties.Resources.BusinessTypeIdentifierToolTip;
+			};
+		}
+
+		// ************
+		// * Refresh *
+		// ************
 
 		protected override void _businessType_Refresh(Document pDocument, Topic pTopic)
 		{
+			Connection connection = Connection.GetConnection(_connectionUri);
+
+			// Check to see if the connection is still valid.
+			if (BusinessType.CheckConnection(pTopic, true) == true)
+			{
+				SchemaType schemaType = SchemaType.GetSchemaType(connection.type);
+				DataObject dataObject = new DataObject(connection, schemaType, Utility.GetTable(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData)));
+				DataTable results = DataLayer.Select(dataObject);
+
+				if (results.Namespace == "uri:elnerex.dblinker.error")
+				{
+					return;
+				};
+
+				// Check to see if there is still a match in the table.
+				if (results.Rows.Count == 0)
+				{
+					ControlStrips.RemoveControlStrip(pTopic, pTopic.BusinessTopic.BusinessTypeUri);
+					BusinessTypeOffline businessTypeOffline = new BusinessTypeOffline();
+					businessTypeOffline.CreateBusinessType(pTopic);
+					pTopic.BusinessTopic.BusinessTypeUri = businessTypeOffline.Uri;
+					pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeBusinessTypeUri, businessTypeOffline.Uri);
+					ControlStrips.RemoveAllControlStrips(pTopic);
+					return;
+				};
+
+				this.SetRelation(pTopic);
+
+				this.SetAttributes(pTopic, results);
+				this.AddRelationControlStrip(pTopic);
+			};
 		}
 
-		protected override void _businessType_BusinessTopicAdded(Elnerex.MindManager.Interop.Document pDocument, Elnerex.MindManager.Interop.Topic pTopic)
+		// ************
+		// * Inserted *
+		// ************
+
+		protected override void _businessType_BusinessTopicAdded(Document pDocument, Topic pTopic)
 		{
-			SetRelation(pTopic);
+			this.SetRelation(pTopic);
 
-			SetAttributes(pTopic, Utility.GetTable(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData)));
+			if (pTopic.GetAttributes(DatabaseLinker.Uri).HasAttribute(DatabaseLinker.AttributeExists) == false)
+			{
+				pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeExists, true.ToString());
+				this.SetAttributes(pTopic, Utility.GetTable(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData)));
+			};
 
-			if(pTopic.TopicResources.Count <= 0)
-				Utility.AddHyperlink(pTopic, Utility.CreateHyperlin(pTopic, Path.GetDirectoryName((string)_application.UserInfoPath) + "\\MBO\\" + pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeTable)), true);
-
-			AddRelationControlStrip(pTopic);
+			this.AddRelationControlStrip(pTopic);
 		}
 
-		protected override void _dataContainerDefinition_SubmitEditor(Elnerex.MindManager.Interop.Topic pTopic)
+		// ***************
+		// * Transaction *
+		// ***************
+
+		protected override void _dataContainerDefinition_SubmitEditor(Topic pTopic)
 		{
+			Connection connection = Connection.GetConnection(_connectionUri);
+			SchemaType schemaType = SchemaType.GetSchemaType(connection.type);
+			DataObject dataObject = new DataObject(connection, schemaType);
+			DataTable original = Utility.GetTable(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData));
+			DataTable modified = original.Clone();
+			DataColumn[] backUp = (DataColumn[])modified.PrimaryKey.Clone();
+			modified.PrimaryKey = null;
+
+			foreach (DataColumn dataColumn in backUp)
+			{
+				modified.Columns.Remove(dataColumn.ColumnName);
+			};
+
+			foreach (DataColumn dataColumn in original.Columns)
+			{
+				if (dataColumn.DataType == typeof(SByte)
+				|| dataColumn.DataType == typeof(Byte[])
+				|| dataColumn.DataType == typeof(Byte))
+					modified.Columns.Remove(dataColumn.ColumnName);
+			};
+
+			foreach (CustomProperty customProperty in pTopic.DataContainer.CustomProperties.CustomPropertyCollection)
+			{
+				if (original.Rows[0][customProperty.Uri].ToString() == customProperty.Value.ToString())
+					modified.Columns.Remove(customProperty.Uri);
+			};
+
+			if (modified.Columns.Count > 0)
+			{
+				for (int i = 0; i < modified.Columns.Count; i++)
+					if (Utility.IsPrimaryKey(modified.Columns[i].ColumnName, original) == true)
+						modified.Columns.Remove(modified.Columns[i--].ColumnName);
+
+				object[] newValues = new object[modified.Columns.Count];
+				int index = 0;
+
+				foreach (DataColumn dataColumn in modified.Columns)
+				{
+					newValues[index++] = pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(dataColumn.ColumnName);
+
+					if (dataColumn.DataType == typeof(TimeSpan))
+					{
+						DateTime time = Convert.ToDateTime(pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(dataColumn.ColumnName));
+						original.Rows[0][dataColumn.ColumnName] = new TimeSpan(time.Hour, time.Minute, time.Second);
+					}
+					else
+					{
+						original.Rows[0][dataColumn.ColumnName] = pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(dataColumn.ColumnName);
+					};
+				};
+
+				modified.Rows.Add(newValues);
+
+				dataObject.CurrentTable = original;
+				dataObject.ModifiedTable = modified;
+
+				StringWriter stringWriter = new StringWriter();
+				original.WriteXml(stringWriter, XmlWriteMode.WriteSchema);
+				pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeData, stringWriter.ToString());
+
+				DataLayer.Update(dataObject);
+			};
 		}
+
+		// ************
+		// * Dispose  *
+		// ************
 
 		public override void Dispose()
 		{
 			base.Dispose();
 		}
-
 	}
 }

@@ -418,6 +418,50 @@ namespace DatabaseLinker
                 childTopic.GetAttributes(DatabaseLinker.Uri).DeleteAttribute(DatabaseLinker.AttributePosition);
             }
         }
+        public void CreateBusinessType(string uri, string connectionUri)
+        {
+            _connection = Connection.GetConnection(connectionUri);
+            RegisterBusinessType(uri, connectionUri, _application.GetPath(MmDirectory.mmDirectorySystem) + DatabaseLinker.ImagePathBusinessTypeRelation);
+            if (_isCreated)
+            {
+                _businessType.ToolTip = Properties.Resources.BusinessTypeRelationToolTip;
+                AddAttribute(DatabaseLinker.AttributeStart, DatabaseLinker.AttributeStart, true, typeof(int).ToString());
+                AddAttribute(DatabaseLinker.AttributeCount, DatabaseLinker.AttributeCount, true, typeof(int).ToString());
+                AddAttribute(DatabaseLinker.AttributeSearch, DatabaseLinker.AttributeSearch, true, typeof(string).ToString());
+            }
+        }
+        protected override void AddEventHandlers()
+        {
+            base.AddEventHandlers();
+            _businessType.Refresh += new IBusinessTypeEvents_RefreshEventHandler(_businessType_Refresh);
+            _dataContainerDefinition.SubmitEditor += new IDataContainerDefinitionEvents_SubmitEditorEventHandler(_dataContainerDefinition_SubmitEditor);
+            _customPropertiesDefinition.CanShowBasicOrAllProperties += new ICustomPropertiesDefinitionEvents_CanShowBasicOrAllPropertiesEventHandler(_customPropertiesDefinition_CanShowBasicOrAllProperties);
+        }
+        private void _businessType_Refresh(Document pDocument, Topic pTopic)
+        {
+            CustomAttributes attributes = pTopic.GetAttributes(DatabaseLinker.Uri);
+            _connection = Connection.GetConnection(attributes.GetAttributeValue(DatabaseLinker.AttributeConnectionUri));
+            if (CheckConnection(pTopic, true))
+            {
+                _schemaType = SchemaType.GetSchemaType(_connection.type);
+                Relation relation = _connection.GetRelation(attributes.GetAttributeValue(DatabaseLinker.AttributeRelationUri).Replace(DatabaseLinker.UriCommandRelation + "." + _connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + ".", string.Empty));
+                DataObject dataObject = new DataObject(_connection, _schemaType, Utility.GetTable(attributes.GetAttributeValue(DatabaseLinker.AttributeData)));
+                dataObject.Relation = relation;
+                dataObject.Start = Convert.ToInt32(attributes.GetAttributeValue(DatabaseLinker.AttributeStart));
+                dataObject.Limit = Convert.ToInt32(attributes.GetAttributeValue(DatabaseLinker.AttributeCount));
+                _results = DataLayer.GetRelation(dataObject);
+                if (_results.Namespace == "uri:elnerex.dblinker.error")
+                {
+                    return;
+                }
+                _results.TableName = relation.foreignTable;
+                DataLayer.SetPrimaryKey(dataObject, _results);
+                ApplyRowFilter(_results, attributes.GetAttributeValue(DatabaseLinker.AttributeSearch));
+                Transaction transaction = pDocument.NewTransaction(relation.relationName);
+                transaction.Execute += new ITransactionEvents_ExecuteEventHandler(transaction_Execute);
+                transaction.Start();
+            }
+        }
         private void _customPropertiesDefinition_CanShowBasicOrAllProperties(out bool pCanShowBasicOrAllProperties)
         {
             pCanShowBasicOrAllProperties = false;

@@ -151,6 +151,14 @@ namespace DatabaseLinker
 			}
 		}
 
+		protected override void AddEventHandlers()
+		{
+			base.AddEventHandlers();
+			_businessType.Refresh += new IBusinessTypeEvents_RefreshEventHandler(_businessType_Refresh);
+			_dataContainerDefinition.SubmitEditor += new IDataContainerDefinitionEvents_SubmitEditorEventHandler(_dataContainerDefinition_SubmitEditor);
+			_customPropertiesDefinition.CanShowBasicOrAllProperties += new ICustomPropertiesDefinitionEvents_CanShowBasicOrAllPropertiesEventHandler(_customPropertiesDefinition_CanShowBasicOrAllProperties);
+		}
+
 		protected virtual void _businessType_Refresh(Elnerex.MindManager.Interop.Document pDocument, Elnerex.MindManager.Interop.Topic pTopic)
 		{
 

@@ -20,6 +20,10 @@ namespace DatabaseLinker
 
         private string _uri;
 
+        public ConfigurationMap(string uri)
+        {
+        }
+
         public Document Document
         {
             get { return _document; }

@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.IO;
 
 using Elnerex.MindManager.Interop;
-using Elnerex.MindManager.IoC;
 
 using DatabaseLinker.Properties;
 
@@ -458,6 +458,7 @@ namespace DatabaseLinker
 					filter = filter.Replace("[Server]", data.Connection.server);
 					filter = filter.Replace("[Database]", data.Connection.database);
 					filter = filter.Replace("[User]", data.username);
+					filter = filter.Replace("[Table]", data.TableName);
 				}
 				filter = (filter.Length > 0) ? filter.Substring(5, filter.Length-5) : filter; // remove leading AND, OR, WHERE
 			}
@@ -524,6 +525,26 @@ namespace DatabaseLinker
 			
 			return(null);
 		}
+	}
+
+	/// <summary>
+	/// Sets the primary key of a table from the schema type's index collection.
+	/// </summary>
+	/// <param name="data">The DataObject with connection and schema information.</param>
+	/// <param name="table">The table whose primary key is set.</param>
+	public static void SetPrimaryKey(DataObject data, DataTable table)
+	{
+		DataObject indexes = new DataObject(data.Connection, data.SchemaType, DatabaseLinker.SchemaTypeIndexes);
+		indexes.TableName = table.TableName;
+		object[] keys = GetSchemaWithRestrictions(indexes);
+		
+		List<DataColumn> primaryKey = new List<DataColumn>();
+		foreach (object key in keys ?? new object[0]) {
+			if (table.Columns.Contains(key.ToString())) {
+				primaryKey.Add(table.Columns[key.ToString()]);
+			}
+		}
+		table.PrimaryKey = primaryKey.ToArray();
 	}
 
 	/// <summary>

@@ -2,9 +2,6 @@ using System;
 using System.Data;
 
 using Elnerex.MindManager.Interop;
-using Elnerex.MindManager.IoC;
-using Elnerex.MindManager.Modeless;
-using Elnerex.Utility.Logging;
 
 namespace DatabaseLinker
 {

@@ -8,7 +8,6 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[DefaultMember("Item")]
-	[TypeIdentifier]
 	[Guid("71CFA1E3-EB54-43CA-99BF-38546FB09580")]
 	public interface IRelationships : IEnumerable
 	{

@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
-	[TypeIdentifier]
 	[Guid("D2B00A94-1E5B-42F7-B7A9-EEEDF67406B8")]
 	public interface ITopics : IEnumerable
 	{

@@ -3,6 +3,5 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 namespace Elnerex.MindManager.Interop
 {
-	[TypeIdentifier("1e1d4af9-6640-49c1-a33b-8ce8b47c9785", "Elnerex.MindManager.Interop.ITransactionEvents_ExecuteEventHandler")]
 	public delegate void ITransactionEvents_ExecuteEventHandler([In][MarshalAs(UnmanagedType.Interface)] Document pDocument);
 }

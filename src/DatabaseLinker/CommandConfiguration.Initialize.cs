@@ -1,0 +1,22 @@
+using System;
+using Elnerex;
+using Elnerex.MindManager.Interop;
+
+namespace DatabaseLinker
+{
+    partial class CommandConfiguration
+    {
+        // ******************
+        // * Initialization *
+        // ******************
+
+        private void Initialize()
+        {
+            _command = _application.Commands.Add(DatabaseLinker.AddInName, _uri);
+            _command.Caption = _caption;
+            _command.ToolTip = _caption;
+            _command.UpdateState += new ICommandEvents_UpdateStateEventHandler(_command_UpdateState);
+            _command.Click += new ICommandEvents_ClickEventHandler(_command_Click);
+        }
+    }
+}

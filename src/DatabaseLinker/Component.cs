@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+using Elnerex;
+using Elnerex.MindManager.Interop;
+
+namespace DatabaseLinker
+{
+	// Die Verbindungsklasse des Add-ins: MindManager erzeugt sie und verbindet sie beim Start
+	public class Component
+	{
+		private const string __fileNameSettings = "Settings.xml";
+
+		internal static Application application;
+		internal static List<Connection> connections;
+		internal static List<SchemaType> schemaTypes;
+		internal static Settings settings;
+		internal static List<ConfigurationMap> configurationMaps;
+		internal static List<BusinessType> businessTypes;
+		internal static Ribbon ribbon;
+		internal static TaskPane taskPane;
+
+		private ControlStrips _controlStrips;
+		private Commands _commands;
+		private OptionPane _optionPane;
+		private OptionsPage _optionsPage;
+
+		public void OnConnection(Application pApplication)
+		{
+			application = pApplication;
+			connections = new List<Connection>();
+			schemaTypes = new List<SchemaType>();
+			configurationMaps = new List<ConfigurationMap>();
+			businessTypes = new List<BusinessType>();
+
+			Directory.CreateDirectory(Utility.UserDir + DatabaseLinker.FolderSchemaType);
+			Directory.CreateDirectory(Utility.UserDir + DatabaseLinker.FolderConnection);
+
+			settings = Settings.LoadSettings(Utility.UserDir + __fileNameSettings);
+
+			foreach (string fileName in Directory.GetFiles(Utility.UserDir + DatabaseLinker.FolderSchemaType, "*" + DatabaseLinker.ExtensionSchemaType))
+				SchemaType.AddSchemaType(SchemaType.LoadSchemaTypeFile(fileName), false);
+
+			foreach (string fileName in Directory.GetFiles(Utility.UserDir + DatabaseLinker.FolderConnection, "*" + DatabaseLinker.ExtensionConnection))
+				Connection.AddConnection(Connection.LoadConnectionFile(fileName), false);
+
+			schemaTypes.Sort();
+			connections.Sort();
+
+			_controlStrips = new ControlStrips(application);
+			_commands = new Commands(application);
+			ribbon = new Ribbon(application);
+			taskPane = new TaskPane(application);
+
+			_optionPane = new OptionPane(application);
+			_optionsPage = application.OptionsPages.Add((int)_optionPane.Handle, DatabaseLinker.DialogTitle);
+			_optionsPage.Ok += new IOptionsPageEvents_OkEventHandler(_optionsPage_Ok);
+
+			application.DocumentOpen += new IApplicationEvents_DocumentOpenEventHandler(_application_DocumentOpen);
+			foreach (Document document in application.AllDocuments)
+				_application_DocumentOpen(document);
+		}
+
+		public void OnDisconnection()
+		{
+			Settings.SaveSettings(settings, Utility.UserDir + __fileNameSettings);
+
+			application.DocumentOpen -= new IApplicationEvents_DocumentOpenEventHandler(_application_DocumentOpen);
+
+			foreach (ConfigurationMap configurationMap in configurationMaps.ToArray())
+				configurationMap.Dispose();
+			foreach (BusinessType businessType in businessTypes)
+				businessType.Dispose();
+
+			_optionsPage.Delete();
+			Utility.Release(_optionsPage);
+			_optionPane.Dispose();
+			taskPane.Dispose();
+			ribbon.Dispose();
+			_commands.Dispose();
+			_controlStrips.Dispose();
+			Utility.Release(application);
+		}
+
+		// Business Topics einer geöffneten Map erhalten ihren Business Type
+		private void _application_DocumentOpen(Document pDocument)
+		{
+			foreach (Topic topic in pDocument.Range(MmRange.mmRangeAllTopics, true))
+			{
+				if (topic.BusinessTopic.BusinessTypeUri.Contains(DatabaseLinker.Uri))
+					BusinessType.AddBusinessType(topic);
+			}
+		}
+
+		// Die Einstellungen der Optionsseite gelten, wenn das Fenster Optionen mit OK geschlossen wird
+		private void _optionsPage_Ok()
+		{
+			settings.CountShownRecords = _optionPane.ShownRecords;
+			settings.CountShownRelationObjects = _optionPane.ShownRelations;
+			settings.ShowTaskPaneTab = _optionPane.ShowTaskPaneTab;
+			Settings.SaveSettings(settings, Utility.UserDir + __fileNameSettings);
+		}
+	}
+}

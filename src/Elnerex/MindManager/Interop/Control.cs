@@ -1,0 +1,34 @@
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+namespace Elnerex.MindManager.Interop
+{
+	[ComImport]
+	[Guid("A1595ABB-B4C3-A326-636D-D178757CD6C1")]
+	public interface Control
+	{
+		string Caption
+		{
+			[DispId(1)]
+			get;
+		}
+
+		Command Command
+		{
+			[DispId(2)]
+			get;
+		}
+
+		Controls Controls
+		{
+			[DispId(3)]
+			get;
+		}
+
+		[DispId(4)]
+		void RemoveAllItems();
+
+		[DispId(5)]
+		void Delete();
+	}
+}
