@@ -20,11 +20,11 @@ namespace DatabaseLinker
 		internal static List<BusinessType> businessTypes;
 		internal static Ribbon ribbon;
 		internal static TaskPane taskPane;
+		internal static OptionsPage optionsPage;
 
 		private ControlStrips _controlStrips;
 		private Commands _commands;
 		private OptionPane _optionPane;
-		private OptionsPage _optionsPage;
 
 		public void OnConnection(Application pApplication)
 		{
@@ -54,8 +54,8 @@ namespace DatabaseLinker
 			taskPane = new TaskPane(application);
 
 			_optionPane = new OptionPane(application);
-			_optionsPage = application.OptionsPages.Add((int)_optionPane.Handle, DatabaseLinker.DialogTitle);
-			_optionsPage.Ok += new IOptionsPageEvents_OkEventHandler(_optionsPage_Ok);
+			optionsPage = application.OptionsPages.Add((int)_optionPane.Handle, DatabaseLinker.DialogTitle);
+			optionsPage.Ok += new IOptionsPageEvents_OkEventHandler(_optionsPage_Ok);
 
 			application.DocumentOpen += new IApplicationEvents_DocumentOpenEventHandler(_application_DocumentOpen);
 			foreach (Document document in application.AllDocuments)
@@ -73,8 +73,8 @@ namespace DatabaseLinker
 			foreach (BusinessType businessType in businessTypes)
 				businessType.Dispose();
 
-			_optionsPage.Delete();
-			Utility.Release(_optionsPage);
+			optionsPage.Delete();
+			Utility.Release(optionsPage);
 			_optionPane.Dispose();
 			taskPane.Dispose();
 			ribbon.Dispose();

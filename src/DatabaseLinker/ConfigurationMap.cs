@@ -22,6 +22,23 @@ namespace DatabaseLinker
 
         public ConfigurationMap(string uri)
         {
+            string hash = uri.Substring(DatabaseLinker.UriCommandConfiguration.Length + 1);
+            string fileName = Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + hash + DatabaseLinker.ExtensionConfigurationMap;
+
+            _application = Component.application;
+            _uri = uri;
+            _connection = Connection.GetConnection(DatabaseLinker.UriConnection + "." + hash);
+            _schemaType = SchemaType.GetSchemaType(_connection.type);
+            _document = System.IO.File.Exists(fileName) ? _application.AllDocuments.Open(fileName) : _application.AllDocuments.Add(true);
+            _valid = DataLayer.TestConnection(new DataObject(_connection, _schemaType, DatabaseLinker.SchemaTypeTables));
+            documentBar = new DocumentBar(this, _valid, fileName);
+
+            Transaction transaction = _document.NewTransaction(DatabaseLinker.DialogTitle);
+            transaction.Execute += new ITransactionEvents_ExecuteEventHandler(transaction_Execute);
+            transaction.Start();
+            Elnerex.Utility.Release(transaction);
+
+            Component.configurationMaps.Add(this);
         }
 
         public Document Document
@@ -139,7 +156,7 @@ namespace DatabaseLinker
                         titles += "[" + c.columnName + "]: ";
                 }
                 if (titles.Length > 0) titles = titles.Remove(titles.Length - 2);
-                _connection.TopicTitles.Add(new TopicTitle(s, titles));
+                if (titles.Length > 0) _connection.TopicTitles.Add(new TopicTitle(s, titles));
             }
 
             Connection.SaveConnection(_connection,

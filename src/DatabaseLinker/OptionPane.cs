@@ -59,13 +59,14 @@ namespace DatabaseLinker {
             this.listBox_Connections.Items.Clear();
             this.listBox_Connections.Items.AddRange(Component.connections.ToArray());
             this.listBox_Connections.Enabled = (this.listBox_Connections.Items.Count > 0);
-            button_Export.Enabled = (this.listBox_Connections.Items.Count > 0);
+            button_Export.Enabled = (this.listBox_Connections.Items.Count > 0 && !_application.GetProductExpired());
          }
       }
 
       private void button_Add_Click(object sender, EventArgs e) {
          DialogConnections dialogConnections = new DialogConnections();
          if (dialogConnections.ShowDialog() == DialogResult.OK) {
+            this.UpdateConnections();
             listBox_Connections.SelectedItem = dialogConnections.Connection;
             this.Refresh();
          }

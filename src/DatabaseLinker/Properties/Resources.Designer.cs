@@ -126,6 +126,24 @@ namespace DatabaseLinker.Properties {
         }
         
         /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Cancel ähnelt.
+        /// </summary>
+        internal static string ButtonCancel {
+            get {
+                return ResourceManager.GetString("ButtonCancel", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die OK ähnelt.
+        /// </summary>
+        internal static string ButtonOK {
+            get {
+                return ResourceManager.GetString("ButtonOK", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherchiert eine lokalisierte Zeichenfolge, die Copy ähnelt.
         /// </summary>
         internal static string CaptionCopy {
@@ -189,6 +207,24 @@ namespace DatabaseLinker.Properties {
         }
         
         /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Add Connection ähnelt.
+        /// </summary>
+        internal static string CommandAddConnectionCaption {
+            get {
+                return ResourceManager.GetString("CommandAddConnectionCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Browse Databases ähnelt.
+        /// </summary>
+        internal static string CommandBrowseDatabasesCaption {
+            get {
+                return ResourceManager.GetString("CommandBrowseDatabasesCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherchiert eine lokalisierte Zeichenfolge, die Convert to Topics ähnelt.
         /// </summary>
         internal static string CommandConvertCaption {
@@ -221,6 +257,24 @@ namespace DatabaseLinker.Properties {
         internal static string CommandInfoCaption {
             get {
                 return ResourceManager.GetString("CommandInfoCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Manage Connections ähnelt.
+        /// </summary>
+        internal static string CommandManageConnectionsCaption {
+            get {
+                return ResourceManager.GetString("CommandManageConnectionsCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Configure Connection ähnelt.
+        /// </summary>
+        internal static string ControlConfigureConnectionCaption {
+            get {
+                return ResourceManager.GetString("ControlConfigureConnectionCaption", resourceCulture);
             }
         }
         
@@ -297,6 +351,150 @@ namespace DatabaseLinker.Properties {
         }
         
         /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Basic properties of the record ähnelt.
+        /// </summary>
+        internal static string DialogBusinessTypesCaption {
+            get {
+                return ResourceManager.GetString("DialogBusinessTypesCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die choose a schema type ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsChooseSchemaType {
+            get {
+                return ResourceManager.GetString("DialogConnectionsChooseSchemaType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Database: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsDatabase {
+            get {
+                return ResourceManager.GetString("DialogConnectionsDatabase", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Name: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsName {
+            get {
+                return ResourceManager.GetString("DialogConnectionsName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Password: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsPassword {
+            get {
+                return ResourceManager.GetString("DialogConnectionsPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Schema type: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsSchemaType {
+            get {
+                return ResourceManager.GetString("DialogConnectionsSchemaType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Server: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsServer {
+            get {
+                return ResourceManager.GetString("DialogConnectionsServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Test ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsTest {
+            get {
+                return ResourceManager.GetString("DialogConnectionsTest", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die The connection works. ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsTestSuccess {
+            get {
+                return ResourceManager.GetString("DialogConnectionsTestSuccess", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Database Connection ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsTitle {
+            get {
+                return ResourceManager.GetString("DialogConnectionsTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die User name: ähnelt.
+        /// </summary>
+        internal static string DialogConnectionsUser {
+            get {
+                return ResourceManager.GetString("DialogConnectionsUser", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Connections to export: ähnelt.
+        /// </summary>
+        internal static string DialogExportConnections {
+            get {
+                return ResourceManager.GetString("DialogExportConnections", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die File name: ähnelt.
+        /// </summary>
+        internal static string DialogExportFileName {
+            get {
+                return ResourceManager.GetString("DialogExportFileName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Export Connections ähnelt.
+        /// </summary>
+        internal static string DialogExportTitle {
+            get {
+                return ResourceManager.GetString("DialogExportTitle", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Relate columns ähnelt.
+        /// </summary>
+        internal static string DocumentBarRelate {
+            get {
+                return ResourceManager.GetString("DocumentBarRelate", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Save configuration ähnelt.
+        /// </summary>
+        internal static string DocumentBarSave {
+            get {
+                return ResourceManager.GetString("DocumentBarSave", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherchiert eine lokalisierte Zeichenfolge, die Please close the configuration map of this connection bef... ähnelt.
         /// </summary>
         internal static string ErrorCloseConfigMapDelete {
@@ -320,6 +518,42 @@ namespace DatabaseLinker.Properties {
         internal static string ErrorConfiguratonConnectionInvalid {
             get {
                 return ResourceManager.GetString("ErrorConfiguratonConnectionInvalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please enter a name for the connection. ähnelt.
+        /// </summary>
+        internal static string ErrorConnectionNameEmpty {
+            get {
+                return ResourceManager.GetString("ErrorConnectionNameEmpty", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please choose a schema type. ähnelt.
+        /// </summary>
+        internal static string ErrorConnectionNoSchemaType {
+            get {
+                return ResourceManager.GetString("ErrorConnectionNoSchemaType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please choose at least one connection to export. ähnelt.
+        /// </summary>
+        internal static string ErrorExportNoConnection {
+            get {
+                return ResourceManager.GetString("ErrorExportNoConnection", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please enter the name of the file to export to. ähnelt.
+        /// </summary>
+        internal static string ErrorExportNoFileName {
+            get {
+                return ResourceManager.GetString("ErrorExportNoFileName", resourceCulture);
             }
         }
         
@@ -486,6 +720,15 @@ namespace DatabaseLinker.Properties {
         }
         
         /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Databases ähnelt.
+        /// </summary>
+        internal static string RibbonGroupCaption {
+            get {
+                return ResourceManager.GetString("RibbonGroupCaption", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherchiert eine lokalisierte Zeichenfolge, die Server: the path of the Access database file. ähnelt.
         /// </summary>
         internal static string StringsConnectionHelpAccess {
@@ -563,6 +806,51 @@ namespace DatabaseLinker.Properties {
         internal static string StringsImportExportInformation {
             get {
                 return ResourceManager.GetString("StringsImportExportInformation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Add to map ähnelt.
+        /// </summary>
+        internal static string TaskPaneAddToMap {
+            get {
+                return ResourceManager.GetString("TaskPaneAddToMap", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Next &gt; ähnelt.
+        /// </summary>
+        internal static string TaskPaneNext {
+            get {
+                return ResourceManager.GetString("TaskPaneNext", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die &lt; Previous ähnelt.
+        /// </summary>
+        internal static string TaskPanePrevious {
+            get {
+                return ResourceManager.GetString("TaskPanePrevious", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Records {0}-{1} of {2} ähnelt.
+        /// </summary>
+        internal static string TaskPaneRecords {
+            get {
+                return ResourceManager.GetString("TaskPaneRecords", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Recherchiert eine lokalisierte Zeichenfolge, die Search ähnelt.
+        /// </summary>
+        internal static string TaskPaneSearch {
+            get {
+                return ResourceManager.GetString("TaskPaneSearch", resourceCulture);
             }
         }
     }

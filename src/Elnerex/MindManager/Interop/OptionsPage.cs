@@ -20,6 +20,9 @@ namespace Elnerex.MindManager.Interop
 		}
 
 		[DispId(3)]
+		void Show();
+
+		[DispId(4)]
 		void Delete();
 
 		event IOptionsPageEvents_OkEventHandler Ok;
