@@ -111,6 +111,11 @@ namespace DatabaseLinker
 
 				this.SetAttributes(pTopic, results);
 				this.AddRelationControlStrip(pTopic);
+
+				dataObject.CurrentTable.Rows[0].ItemArray = results.Rows[0].ItemArray;
+				StringWriter stringWriter = new StringWriter();
+				dataObject.CurrentTable.WriteXml(stringWriter, XmlWriteMode.WriteSchema);
+				pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeData, stringWriter.ToString());
 			};
 		}
 
@@ -160,7 +165,7 @@ namespace DatabaseLinker
 
 			foreach (CustomProperty customProperty in pTopic.DataContainer.CustomProperties.CustomPropertyCollection)
 			{
-				if (original.Rows[0][customProperty.Uri].ToString() == customProperty.Value.ToString())
+				if (original.Rows[0][customProperty.Uri].ToString() == Convert.ToString(customProperty.Value))
 					modified.Columns.Remove(customProperty.Uri);
 			};
 

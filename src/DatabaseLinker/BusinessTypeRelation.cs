@@ -363,7 +363,7 @@ namespace DatabaseLinker
                             else
                             {
                                 newChildTopic.BusinessTopic.BusinessTypeVariationUri = DatabaseLinker.UriBusinessTypeVariationOutOfDate;
-                                newChildTopic.Text = (count == 1) ? newChildTopic.Text.Replace("(" + newChildTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeCount) + ")", string.Empty) : newChildTopic.Text.Replace("(" + newChildTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeCount) + ")", "(" + count.ToString() + ")");
+                                newChildTopic.Text = newChildTopic.Text.Replace(" (" + newChildTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeCount) + ")", string.Empty) + ((count == 1) ? string.Empty : " (" + count.ToString() + ")");
                                 newChildTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeCount, count.ToString());
                             }
                         }

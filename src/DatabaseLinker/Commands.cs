@@ -127,7 +127,7 @@ namespace DatabaseLinker
             foreach (CustomProperty item in topic.DataContainer.CustomProperties.CustomPropertyCollection)
             {
                 Topic child = topic.AddSubTopic(item.CustomPropertyName);
-                child.AddSubTopic(item.Value.ToString());
+                child.AddSubTopic(Convert.ToString(item.Value));
             }
 
             ControlStrips.RemoveControlStrip(topic, topic.BusinessTopic.BusinessTypeUri);

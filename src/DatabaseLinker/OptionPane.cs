@@ -118,6 +118,8 @@ namespace DatabaseLinker {
          connection.name = newName;
          Guid newGuid = Guid.NewGuid();
          string hash = Elnerex.Utility.CreateHash(newGuid.ToString());
+         Elnerex.Utility.SaveToReg(hash, "Username", Elnerex.Utility.LoadFromReg(connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty), "Username"));
+         Elnerex.Utility.SaveToReg(hash, "Password", Elnerex.Utility.LoadFromReg(connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty), "Password"));
          connection.uri = DatabaseLinker.UriConnection + "." + hash;
          Component.connections.Add(connection);
          Component.connections.Sort();
