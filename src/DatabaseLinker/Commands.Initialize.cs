@@ -12,26 +12,27 @@ namespace DatabaseLinker
 
         private void Initialize()
         {
-            _edit = this.AddCommand(DatabaseLinker.UriCommandEdit, Properties.Resources.CommandEditCaption);
+            _edit = AddCommand(DatabaseLinker.UriCommandEdit, Properties.Resources.CommandEditCaption);
             _edit.UpdateState += new ICommandEvents_UpdateStateEventHandler(_edit_UpdateState);
             _edit.Click += new ICommandEvents_ClickEventHandler(_edit_Click);
 
-            _info = this.AddCommand(DatabaseLinker.UriCommandInfo, Properties.Resources.CommandInfoCaption);
+            _info = AddCommand(DatabaseLinker.UriCommandInfo, Properties.Resources.CommandInfoCaption);
             _info.UpdateState += new ICommandEvents_UpdateStateEventHandler(_info_UpdateState);
             _info.Click += new ICommandEvents_ClickEventHandler(_info_Click);
 
-            _disconnect = this.AddCommand(DatabaseLinker.UriCommandDisconnect, Properties.Resources.CommandDisconnectCaption);
+            _disconnect = AddCommand(DatabaseLinker.UriCommandDisconnect, Properties.Resources.CommandDisconnectCaption);
             _disconnect.UpdateState += new ICommandEvents_UpdateStateEventHandler(_disconnect_UpdateState);
             _disconnect.Click += new ICommandEvents_ClickEventHandler(_disconnect_Click);
 
-            _convert = this.AddCommand(DatabaseLinker.UriCommandConvert, Properties.Resources.CommandConvertCaption);
+            _convert = AddCommand(DatabaseLinker.UriCommandConvert, Properties.Resources.CommandConvertCaption);
             _convert.UpdateState += new ICommandEvents_UpdateStateEventHandler(_convert_UpdateState);
             _convert.Click += new ICommandEvents_ClickEventHandler(_convert_Click);
         }
 
-        private Command AddCommand(string uri, string caption)
+        // Registers a command of the add-in under its uri
+        internal static Command AddCommand(string uri, string caption)
         {
-            Command command = _commands.Add(DatabaseLinker.AddInName, uri);
+            Command command = Component.application.Commands.Add(DatabaseLinker.AddInName, uri);
             command.Caption = caption;
             command.ToolTip = caption;
             return command;

@@ -23,16 +23,16 @@ namespace DatabaseLinker
 			_application = application;
 			_configurations = new List<CommandConfiguration>();
 
-			_browse = this.AddCommand(DatabaseLinker.UriCommandBrowseDatabases, Properties.Resources.CommandBrowseDatabasesCaption);
+			_browse = Commands.AddCommand(DatabaseLinker.UriCommandBrowseDatabases, Properties.Resources.CommandBrowseDatabasesCaption);
 			_browse.ImagePath = _application.GetPath(MmDirectory.mmDirectorySystem) + DatabaseLinker.ImagePathCommandBrowseDatabases;
 			_browse.UpdateState += new ICommandEvents_UpdateStateEventHandler(_browse_UpdateState);
 			_browse.Click += new ICommandEvents_ClickEventHandler(_browse_Click);
 
-			_manage = this.AddCommand(DatabaseLinker.UriCommandManageConnections, Properties.Resources.CommandManageConnectionsCaption);
+			_manage = Commands.AddCommand(DatabaseLinker.UriCommandManageConnections, Properties.Resources.CommandManageConnectionsCaption);
 			_manage.UpdateState += new ICommandEvents_UpdateStateEventHandler(_enabled_UpdateState);
 			_manage.Click += new ICommandEvents_ClickEventHandler(_manage_Click);
 
-			_add = this.AddCommand(DatabaseLinker.UriCommandAddConnection, Properties.Resources.CommandAddConnectionCaption);
+			_add = Commands.AddCommand(DatabaseLinker.UriCommandAddConnection, Properties.Resources.CommandAddConnectionCaption);
 			_add.UpdateState += new ICommandEvents_UpdateStateEventHandler(_add_UpdateState);
 			_add.Click += new ICommandEvents_ClickEventHandler(_add_Click);
 
@@ -45,14 +45,6 @@ namespace DatabaseLinker
 			Utility.Release(group);
 
 			this.UpdateConnections();
-		}
-
-		private Command AddCommand(string uri, string caption)
-		{
-			Command command = _application.Commands.Add(DatabaseLinker.AddInName, uri);
-			command.Caption = caption;
-			command.ToolTip = caption;
-			return command;
 		}
 
 		// Je Verbindung ein Befehl, der ihre Konfigurations-Map öffnet

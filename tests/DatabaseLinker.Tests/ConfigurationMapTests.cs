@@ -2,29 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DatabaseLinker.Properties;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DatabaseLinker.Tests
 {
 	public class ConfigurationMapTests
 	{
-		static void SwitchedOff(string name, Action act)
-		{
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Elnerex\\Database Linker"))
-			{
-				key.SetValue(name, "0");
-				try
-				{
-					act();
-				}
-				finally
-				{
-					key.DeleteValue(name, false);
-				}
-			}
-		}
-
 		// A table topic or a column topic of the active configuration map
 		static MindManager.Topic Topic(Linker linker, string table, string column = null)
 		{
@@ -128,8 +111,8 @@ namespace DatabaseLinker.Tests
 					Press(linker, "Relate columns", "customer.id", "orders.customer_id", "employee.boss_id");
 					Assert.Empty(linker.App.Active.Rels);
 
-					SwitchedOff(DatabaseLinker.RegistryAllowEditRelations, () => Assert.Contains("\"Relate columns\" [disabled]", linker.Do("close", "click Shop", "bars", "windows")));
-					SwitchedOff(DatabaseLinker.RegistryAllowEditConnections, () => Assert.Equal("disabled\n", linker.Do("click Shop")));
+					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditRelations, () => Assert.Contains("\"Relate columns\" [disabled]", linker.Do("close", "click Shop", "bars", "windows")));
+					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditConnections, () => Assert.Equal("disabled\n", linker.Do("click Shop")));
 				}
 			});
 		}

@@ -7,6 +7,7 @@ using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using Elnerex;
+using Microsoft.Win32;
 using MySqlConnector;
 using Xunit;
 
@@ -195,6 +196,23 @@ namespace DatabaseLinker.Tests
 				Disconnect();
 			foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
 				form.Dispose();
+		}
+
+		// Turns a switch of the add-in's registry key off while act runs
+		public static void SwitchedOff(string name, Action act)
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Elnerex\\Database Linker"))
+			{
+				key.SetValue(name, "0");
+				try
+				{
+					act();
+				}
+				finally
+				{
+					key.DeleteValue(name, false);
+				}
+			}
 		}
 
 		static string FindRoot()

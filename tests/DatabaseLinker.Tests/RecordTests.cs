@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DatabaseLinker.Tests
@@ -13,23 +12,6 @@ namespace DatabaseLinker.Tests
 		{
 			linker.Do("select 2");
 			linker.App.Cmds.L.Single(c => c.RegisteredName == command).RaiseClick();
-		}
-
-		// Turns a switch of the add-in's registry key off while act runs
-		static void SwitchedOff(string name, Action act)
-		{
-			using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Elnerex\\Database Linker"))
-			{
-				key.SetValue(name, "0");
-				try
-				{
-					act();
-				}
-				finally
-				{
-					key.DeleteValue(name, false);
-				}
-			}
 		}
 
 		static object Name(int id)
@@ -99,7 +81,7 @@ namespace DatabaseLinker.Tests
 				using (Linker linker = new Linker())
 				{
 					linker.AddRecords("customer", 0);
-					SwitchedOff(DatabaseLinker.RegistryAllowEditMbo, () => Assert.Equal("cancelled\n", linker.Do("select 2", "edit name Zoe")));
+					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditMbo, () => Assert.Equal("cancelled\n", linker.Do("select 2", "edit name Zoe")));
 					Assert.Equal("Anna", Name(1));
 				}
 			});
@@ -238,7 +220,7 @@ namespace DatabaseLinker.Tests
 				using (Linker linker = new Linker())
 				{
 					MindManager.Topic topic = linker.AddRecords("customer", 0)[0];
-					SwitchedOff(DatabaseLinker.RegistryAllowEditVisualisations, () => Assert.Empty(linker.Answer(() => Click(linker, DatabaseLinker.UriCommandEdit), "press {0} Cancel")));
+					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditVisualisations, () => Assert.Empty(linker.Answer(() => Click(linker, DatabaseLinker.UriCommandEdit), "press {0} Cancel")));
 					Click(linker, DatabaseLinker.UriCommandDisconnect);
 					Assert.Empty(linker.Answer(() => Click(linker, DatabaseLinker.UriCommandEdit), "press {0} Cancel"));
 				}
