@@ -20,11 +20,11 @@ namespace DatabaseLinker
 		internal static List<BusinessType> businessTypes;
 		internal static Ribbon ribbon;
 		internal static TaskPane taskPane;
+		internal static OptionPane optionPane;
 		internal static OptionsPage optionsPage;
 
 		private ControlStrips _controlStrips;
 		private Commands _commands;
-		private OptionPane _optionPane;
 
 		public void OnConnection(Application pApplication)
 		{
@@ -53,8 +53,8 @@ namespace DatabaseLinker
 			ribbon = new Ribbon(application);
 			taskPane = new TaskPane(application);
 
-			_optionPane = new OptionPane(application);
-			optionsPage = application.OptionsPages.Add((int)_optionPane.Handle, DatabaseLinker.DialogTitle);
+			optionPane = new OptionPane(application);
+			optionsPage = application.OptionsPages.Add((int)optionPane.Handle, DatabaseLinker.DialogTitle);
 			optionsPage.Ok += new IOptionsPageEvents_OkEventHandler(_optionsPage_Ok);
 
 			application.DocumentOpen += new IApplicationEvents_DocumentOpenEventHandler(_application_DocumentOpen);
@@ -75,7 +75,7 @@ namespace DatabaseLinker
 
 			optionsPage.Delete();
 			Utility.Release(optionsPage);
-			_optionPane.Dispose();
+			optionPane.Dispose();
 			taskPane.Dispose();
 			ribbon.Dispose();
 			_commands.Dispose();
@@ -96,9 +96,9 @@ namespace DatabaseLinker
 		// Die Einstellungen der Optionsseite gelten, wenn das Fenster Optionen mit OK geschlossen wird
 		private void _optionsPage_Ok()
 		{
-			settings.CountShownRecords = _optionPane.ShownRecords;
-			settings.CountShownRelationObjects = _optionPane.ShownRelations;
-			settings.ShowTaskPaneTab = _optionPane.ShowTaskPaneTab;
+			settings.CountShownRecords = optionPane.ShownRecords;
+			settings.CountShownRelationObjects = optionPane.ShownRelations;
+			settings.ShowTaskPaneTab = optionPane.ShowTaskPaneTab;
 			Settings.SaveSettings(settings, Utility.UserDir + __fileNameSettings);
 		}
 	}

@@ -76,6 +76,7 @@ namespace DatabaseLinker {
             Component.connections.Sort();
             Component.ribbon.UpdateConnections();
             Component.taskPane.UpdateConnections();
+            Component.optionPane.UpdateConnections();
          }
          this.DialogResult = DialogResult.OK;
       }

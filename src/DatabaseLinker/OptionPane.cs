@@ -66,7 +66,6 @@ namespace DatabaseLinker {
       private void button_Add_Click(object sender, EventArgs e) {
          DialogConnections dialogConnections = new DialogConnections();
          if (dialogConnections.ShowDialog() == DialogResult.OK) {
-            this.UpdateConnections();
             listBox_Connections.SelectedItem = dialogConnections.Connection;
             this.Refresh();
          }

@@ -59,6 +59,7 @@ namespace DatabaseLinker.Tests
 				{
 					linker.Answer(() => Press(linker, "Add"), Fill);
 					Connection store = Component.connections.Single(c => c.name == "Store");
+					Assert.Equal(store, ((ListBox)Pane(linker).Controls.Find("listBox_Connections", true)[0]).SelectedItem);
 					Assert.Contains("name=\"Store\"", File.ReadAllText(FileOf(store)));
 					Assert.Contains("pane: Shop, Store", Lists(linker));
 					Assert.Contains("Store (" + DatabaseLinker.UriCommandConfiguration, Lists(linker));
