@@ -170,6 +170,11 @@ namespace DatabaseLinker
 
 			foreach (Elnerex.MindManager.Interop.CustomProperty customProperty in topic.DataContainer.CustomProperties.CustomPropertyCollection)
 			{
+				if (results.Rows[0][customProperty.Uri] == DBNull.Value)
+				{
+					topic.DataContainer.CustomProperties.SetCustomPropertyValue(customProperty.Uri, string.Empty);
+					continue;
+				}
 				try
 				{
 					switch (customProperty.CustomPropertyFormat.FormatType)

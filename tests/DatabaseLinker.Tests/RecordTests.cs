@@ -42,6 +42,12 @@ namespace DatabaseLinker.Tests
 				using (Linker linker = new Linker())
 				{
 					MindManager.Topic topic = linker.AddRecords("customer", 0)[0];
+					MindManager.Topic ann = linker.AddRecords("employee", 1)[0];
+					Db.Run("UPDATE employee SET boss_id = NULL WHERE id = 2");
+					linker.Do("select 3", "refresh", "edit name Anny");
+					Assert.Equal("", ann.GetCustomPropertyValue("boss_id"));
+					Assert.Equal(DBNull.Value, Db.Value("SELECT boss_id FROM employee WHERE id = 2"));
+
 					Db.Run("UPDATE customer SET name = 'Anne', city = 'Paris' WHERE id = 1");
 					linker.Do("select 2", "refresh");
 					Assert.Equal("Anne Paris", topic.Text);
