@@ -470,7 +470,7 @@ namespace DatabaseLinker
 			
 			// remove forbidden tables
 			for (int i=0; i<result.DefaultView.Count; i++) {
-				if (data.SchemaTypeName == "Database") {
+				if (data.SchemaTypeName == DatabaseLinker.SchemaTypeDatabases) {
 					foreach (string database in data.SchemaType.HideData.Databases) {
 						if (database == result.DefaultView[i].Row[data.SchemaType[data.SchemaTypeName].columnMapping].ToString()) {
 							result.DefaultView[i--].Delete();
@@ -479,7 +479,7 @@ namespace DatabaseLinker
 					}
 				}
 				
-				if (data.SchemaTypeName == "Table") {
+				if (data.SchemaTypeName == DatabaseLinker.SchemaTypeTables) {
 					foreach (Table table in data.SchemaType.HideData.Tables) {
 						if (table.name == result.DefaultView[i].Row[data.SchemaType[data.SchemaTypeName].columnMapping].ToString() && (table.database == "" || table.database == data.Connection.database)) {
 							result.DefaultView[i--].Delete();
@@ -559,7 +559,7 @@ namespace DatabaseLinker
 		string[] connectionStrings = data.ConnectionString.Split(';');
 		string connectionString = "";
 		foreach (string value in connectionStrings) {
-			if (!(value.Contains("[Database]") && data.SchemaTypeName == "Database")) {
+			if (!(value.Contains("[Database]") && data.SchemaTypeName == DatabaseLinker.SchemaTypeDatabases)) {
 				connectionString = connectionString + value + ";";
 			}
 		}

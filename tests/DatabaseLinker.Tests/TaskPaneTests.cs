@@ -69,6 +69,7 @@ namespace DatabaseLinker.Tests
 					Assert.Contains("Shop (" + DatabaseLinker.UriCommandConfiguration + "." + Linker.Hash + ")", ribbon);
 					Assert.Contains("Shop 2 (", ribbon);
 					Assert.Equal(new object[] { Component.connections[0], added }, Find<ComboBox>().Items.Cast<object>());
+					Assert.Contains(added, ((ListBox)Component.optionPane.Controls.Find("listBox_Connections", true)[0]).Items.Cast<object>());
 				}
 			});
 		}
@@ -80,10 +81,11 @@ namespace DatabaseLinker.Tests
 			{
 				using (Linker linker = new Linker(c => c.Tables.Add("note")))
 				{
+					Component.schemaTypes.Single().HideData.Tables.Add(new Table { database = "dblinker", name = "orders" });
 					Browse(linker, "customer");
 					string[] tables = Find<ListBox>().Items.Cast<object>().Select(t => t.ToString()).ToArray();
-					Assert.Empty(new[] { "customer", "employee", "orders" }.Except(tables));
-					Assert.DoesNotContain("note", tables);
+					Assert.Empty(new[] { "customer", "employee" }.Except(tables));
+					Assert.Empty(new[] { "note", "orders" }.Intersect(tables));
 				}
 			});
 		}
