@@ -54,10 +54,6 @@ namespace DatabaseLinker {
          this.Cursor = Cursors.Default;
       }
       private void button_OK_Click(object sender, EventArgs e) {
-         if (textBox_Name.Text.Trim() == string.Empty) {
-            Elnerex.Utility.ShowWarning(Properties.Resources.ErrorConnectionNameEmpty);
-            return;
-         }
          if (this.SchemaType == null) {
             Elnerex.Utility.ShowWarning(Properties.Resources.ErrorConnectionNoSchemaType);
             return;

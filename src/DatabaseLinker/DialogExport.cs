@@ -24,14 +24,6 @@ namespace DatabaseLinker {
          }
       }
       private void button_OK_Click(object sender, EventArgs e) {
-         if (checkedListBox_Connections.CheckedItems.Count == 0) {
-            Elnerex.Utility.ShowWarning(Properties.Resources.ErrorExportNoConnection);
-            return;
-         }
-         if (this.FileName == string.Empty) {
-            Elnerex.Utility.ShowWarning(Properties.Resources.ErrorExportNoFileName);
-            return;
-         }
          this.Configuration = new Configuration();
          foreach (Connection connection in checkedListBox_Connections.CheckedItems) {
             this.Configuration.AddConnection(connection);

@@ -29,7 +29,6 @@ namespace DatabaseLinker
 			_browse.Click += new ICommandEvents_ClickEventHandler(_browse_Click);
 
 			_manage = Commands.AddCommand(DatabaseLinker.UriCommandManageConnections, Properties.Resources.CommandManageConnectionsCaption);
-			_manage.UpdateState += new ICommandEvents_UpdateStateEventHandler(_enabled_UpdateState);
 			_manage.Click += new ICommandEvents_ClickEventHandler(_manage_Click);
 
 			_add = Commands.AddCommand(DatabaseLinker.UriCommandAddConnection, Properties.Resources.CommandAddConnectionCaption);
@@ -69,11 +68,6 @@ namespace DatabaseLinker
 				command.Dispose();
 			}
 			_configurations.Clear();
-		}
-
-		private void _enabled_UpdateState(ref bool pEnabled, ref bool pChecked)
-		{
-			pEnabled = true;
 		}
 
 		private void _browse_UpdateState(ref bool pEnabled, ref bool pChecked)

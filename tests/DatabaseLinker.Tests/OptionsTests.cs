@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -141,7 +140,7 @@ namespace DatabaseLinker.Tests
 		}
 
 		[Fact]
-		public void ConnectionDialogRefusesOkWithoutNameOrSchemaType()
+		public void ConnectionDialogRefusesOkWithoutSchemaType()
 		{
 			Ui.Run(() =>
 			{
@@ -150,9 +149,7 @@ namespace DatabaseLinker.Tests
 					using (DialogConnections dialog = new DialogConnections())
 					{
 						dialog.Show();
-						List<string> seen = linker.Answer(() => linker.Do("press 1 OK", "set 1 2 Store", "press 1 OK"), "press {0} OK", "press {0} OK");
-						Assert.Contains(Properties.Resources.ErrorConnectionNameEmpty, seen[0]);
-						Assert.Contains(Properties.Resources.ErrorConnectionNoSchemaType, seen[1]);
+						Assert.Contains(Properties.Resources.ErrorConnectionNoSchemaType, linker.Answer(() => linker.Do("set 1 2 Store", "press 1 OK"), "press {0} OK").Single());
 						Assert.Equal(DialogResult.None, dialog.DialogResult);
 						Assert.Equal("Shop", Component.connections.Single().name);
 					}

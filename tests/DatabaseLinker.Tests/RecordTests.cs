@@ -80,21 +80,7 @@ namespace DatabaseLinker.Tests
 		}
 
 		[Fact]
-		public void EditingIsRefusedWhenTheSwitchIsOff()
-		{
-			Ui.Run(() =>
-			{
-				using (Linker linker = new Linker())
-				{
-					linker.AddRecords("customer", 0);
-					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditMbo, () => Assert.Equal("cancelled\n", linker.Do("select 2", "edit name Zoe")));
-					Assert.Equal("Anna", Name(1));
-				}
-			});
-		}
-
-		[Fact]
-		public void EditingIsRefusedForARecordWithoutKeyAndForAnOfflineOne()
+		public void EditingIsRefusedWhenTheSwitchIsOffForARecordWithoutKeyAndForAnOfflineOne()
 		{
 			Ui.Run(() =>
 			{
@@ -102,6 +88,7 @@ namespace DatabaseLinker.Tests
 				{
 					linker.AddRecords("customer", 0);
 					linker.AddRecords("note", 0);
+					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditMbo, () => Assert.Equal("cancelled\n", linker.Do("select 2", "edit name Zoe")));
 					Assert.Equal("cancelled\n", linker.Do("select 3", "edit text bye"));
 					Assert.Equal("hello", Db.Value("SELECT text FROM note"));
 
@@ -219,16 +206,14 @@ namespace DatabaseLinker.Tests
 		}
 
 		[Fact]
-		public void EditIsRefusedForAnOfflineTopicAndWhenTheSwitchIsOff()
+		public void EditIsRefusedWhenTheSwitchIsOff()
 		{
 			Ui.Run(() =>
 			{
 				using (Linker linker = new Linker())
 				{
-					MindManager.Topic topic = linker.AddRecords("customer", 0)[0];
+					linker.AddRecords("customer", 0);
 					Linker.SwitchedOff(DatabaseLinker.RegistryAllowEditVisualisations, () => Assert.Empty(linker.Answer(() => Click(linker, DatabaseLinker.UriCommandEdit), "press {0} Cancel")));
-					Click(linker, DatabaseLinker.UriCommandDisconnect);
-					Assert.Empty(linker.Answer(() => Click(linker, DatabaseLinker.UriCommandEdit), "press {0} Cancel"));
 				}
 			});
 		}

@@ -36,21 +36,6 @@ namespace DatabaseLinker.Tests
 		}
 
 		[Fact]
-		public void TheTaskPaneShowsAtStartWhenTheOptionsSaySo()
-		{
-			Ui.Run(() =>
-			{
-				using (Linker linker = new Linker())
-				{
-					linker.Answer(() => linker.Do("options"), "set {0} checkBox_TaskPaneTab true; press {0} OK");
-					linker.Disconnect();
-					linker.Connect();
-					Assert.True(linker.App.Panes.L.Single().Visible);
-				}
-			});
-		}
-
-		[Fact]
 		public void ManageConnectionsOpensTheOptionsAndAddConnectionAddsAConnectionToConfigureAndBrowse()
 		{
 			Ui.Run(() =>

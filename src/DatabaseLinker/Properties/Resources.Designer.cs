@@ -522,38 +522,11 @@ namespace DatabaseLinker.Properties {
         }
         
         /// <summary>
-        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please enter a name for the connection. ähnelt.
-        /// </summary>
-        internal static string ErrorConnectionNameEmpty {
-            get {
-                return ResourceManager.GetString("ErrorConnectionNameEmpty", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Recherchiert eine lokalisierte Zeichenfolge, die Please choose a schema type. ähnelt.
         /// </summary>
         internal static string ErrorConnectionNoSchemaType {
             get {
                 return ResourceManager.GetString("ErrorConnectionNoSchemaType", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please choose at least one connection to export. ähnelt.
-        /// </summary>
-        internal static string ErrorExportNoConnection {
-            get {
-                return ResourceManager.GetString("ErrorExportNoConnection", resourceCulture);
-            }
-        }
-        
-        /// <summary>
-        ///   Recherchiert eine lokalisierte Zeichenfolge, die Please enter the name of the file to export to. ähnelt.
-        /// </summary>
-        internal static string ErrorExportNoFileName {
-            get {
-                return ResourceManager.GetString("ErrorExportNoFileName", resourceCulture);
             }
         }
         
