@@ -7,12 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("25301B1E-F0B6-AA9D-E3A8-3E79BF8E3E6A")]
 	public interface BusinessTypeVariation
 	{
-		string Uri
-		{
-			[DispId(1)]
-			get;
-		}
-
 		string ToolTip
 		{
 			[DispId(2)]

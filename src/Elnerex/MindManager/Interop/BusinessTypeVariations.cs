@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("015B1572-02ED-955C-512F-3B75F5C36EC8")]
-	public interface BusinessTypeVariations : IEnumerable
+	public interface BusinessTypeVariations
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		BusinessTypeVariation AddVariation(string pUri, string pImagePath);
 	}

@@ -7,18 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("A1595ABB-B4C3-A326-636D-D178757CD6C1")]
 	public interface Control
 	{
-		string Caption
-		{
-			[DispId(1)]
-			get;
-		}
-
-		Command Command
-		{
-			[DispId(2)]
-			get;
-		}
-
 		Controls Controls
 		{
 			[DispId(3)]

@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("1D1C5B23-CD26-F3CA-8A04-89660809C64B")]
-	public interface ControlStripTypeRegistry : IEnumerable
+	public interface ControlStripTypeRegistry
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		ControlStripType RegisterControlStripType(string pUri, string pImagePath, bool pShowCommandBar);
 

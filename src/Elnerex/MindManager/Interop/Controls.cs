@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("24B6472F-CFA5-9CDD-D3F7-BBC326582B5F")]
-	public interface Controls : IEnumerable
+	public interface Controls
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		Control AddButton(Command pCommand, int pIndex);
 

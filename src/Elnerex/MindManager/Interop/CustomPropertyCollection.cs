@@ -9,11 +9,5 @@ namespace Elnerex.MindManager.Interop
 	{
 		[DispId(-4)]
 		new IEnumerator GetEnumerator();
-
-		int Count
-		{
-			[DispId(1)]
-			get;
-		}
 	}
 }

@@ -7,18 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("583E9C2B-5550-0B1D-8A67-41E9B53F7112")]
 	public interface CustomPropertyDefinition
 	{
-		string Uri
-		{
-			[DispId(1)]
-			get;
-		}
-
-		string Name
-		{
-			[DispId(2)]
-			get;
-		}
-
 		bool Basic
 		{
 			[DispId(3)]

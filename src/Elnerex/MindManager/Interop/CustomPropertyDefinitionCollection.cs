@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("5AB45692-8738-CEE2-28B1-7E3D686FEC87")]
-	public interface CustomPropertyDefinitionCollection : IEnumerable
+	public interface CustomPropertyDefinitionCollection
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		CustomPropertyDefinition AddCustomPropertyDefinition(string pUri, string pName);
 	}

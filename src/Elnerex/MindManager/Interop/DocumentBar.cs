@@ -7,12 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("5A99E6A0-768C-8371-7550-7C5ACCEA0747")]
 	public interface DocumentBar
 	{
-		int hWnd
-		{
-			[DispId(1)]
-			get;
-		}
-
 		MmBarPlacement BarPlacement
 		{
 			[DispId(2)]

@@ -15,8 +15,5 @@ namespace Elnerex.MindManager.Interop
 
 		[DispId(2)]
 		CustomAttributes GetAttributes(string pNamespace);
-
-		[DispId(3)]
-		void Delete();
 	}
 }

@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("772FCF21-B7A0-E85F-28FA-800581190B0F")]
-	public interface FileDialogFilters : IEnumerable
+	public interface FileDialogFilters
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		int Count
 		{
 			[DispId(1)]

@@ -28,12 +28,6 @@ namespace Elnerex.MindManager.Interop
 			get;
 		}
 
-		string FullName
-		{
-			[DispId(5)]
-			get;
-		}
-
 		DocumentBars DocumentBars
 		{
 			[DispId(6)]
@@ -43,19 +37,10 @@ namespace Elnerex.MindManager.Interop
 		[DispId(7)]
 		CustomAttributes GetAttributes(string pNamespace);
 
-		[DispId(8)]
-		bool ContainsAttributesNamespace(string pNamespace);
-
 		[DispId(9)]
 		void SaveAs(string pFileName, bool pAddToRecentFileList = true);
 
 		[DispId(10)]
 		Transaction NewTransaction(string pName);
-
-		[DispId(11)]
-		void Activate();
-
-		[DispId(12)]
-		void Close();
 	}
 }

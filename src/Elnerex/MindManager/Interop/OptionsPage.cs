@@ -7,18 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("A64C4184-9E75-3CD1-C7F2-9BB8B02D1C54")]
 	public interface OptionsPage
 	{
-		int hWnd
-		{
-			[DispId(1)]
-			get;
-		}
-
-		string Caption
-		{
-			[DispId(2)]
-			get;
-		}
-
 		[DispId(3)]
 		void Show();
 

@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("CF9ABF94-49C3-4854-524B-DB54E9284601")]
-	public interface OptionsPages : IEnumerable
+	public interface OptionsPages
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		OptionsPage Add(int hWnd, string pCaption);
 	}

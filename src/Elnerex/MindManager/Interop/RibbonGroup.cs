@@ -7,12 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("FBB80520-CA03-15B6-BE27-92411C585349")]
 	public interface RibbonGroup
 	{
-		string Caption
-		{
-			[DispId(1)]
-			get;
-		}
-
 		Controls GroupControls
 		{
 			[DispId(2)]

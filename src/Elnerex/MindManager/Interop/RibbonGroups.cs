@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("D74C1EEB-CF80-E613-1E06-3FBA3043A9FD")]
-	public interface RibbonGroups : IEnumerable
+	public interface RibbonGroups
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		RibbonGroup Add(int pIndex, string pCaption, string pUri);
 	}

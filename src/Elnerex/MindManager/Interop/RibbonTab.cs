@@ -7,12 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("E2384796-34FF-DE3F-143B-306CA6766DE4")]
 	public interface RibbonTab
 	{
-		string Caption
-		{
-			[DispId(1)]
-			get;
-		}
-
 		RibbonGroups Groups
 		{
 			[DispId(2)]

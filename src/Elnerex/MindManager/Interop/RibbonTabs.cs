@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("DDE5014F-9646-6C3F-C510-D4CE998065A6")]
-	public interface RibbonTabs : IEnumerable
+	public interface RibbonTabs
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		RibbonTab Add(int pIndex, string pCaption, string pUri);
 	}

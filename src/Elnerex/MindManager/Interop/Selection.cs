@@ -16,12 +16,6 @@ namespace Elnerex.MindManager.Interop
 			get;
 		}
 
-		int Count
-		{
-			[DispId(2)]
-			get;
-		}
-
 		[DispId(3)]
 		void Add(object pObject);
 

@@ -7,18 +7,6 @@ namespace Elnerex.MindManager.Interop
 	[Guid("C69F0837-EFC6-57DB-E8A2-7C92A2568A8F")]
 	public interface TaskPane
 	{
-		int hWnd
-		{
-			[DispId(1)]
-			get;
-		}
-
-		string Caption
-		{
-			[DispId(2)]
-			get;
-		}
-
 		bool Visible
 		{
 			[DispId(3)]

@@ -5,11 +5,8 @@ namespace Elnerex.MindManager.Interop
 {
 	[ComImport]
 	[Guid("EB334F71-D391-40A8-E095-18AB06DE1633")]
-	public interface TaskPanes : IEnumerable
+	public interface TaskPanes
 	{
-		[DispId(-4)]
-		new IEnumerator GetEnumerator();
-
 		[DispId(1)]
 		TaskPane Add(int hWnd, string pCaption, string pImagePath);
 	}
