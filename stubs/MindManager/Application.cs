@@ -1,5 +1,4 @@
 // Stand-in for MindManager: the application object, its maps and a list helper
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -32,7 +31,7 @@ namespace MindManager
 
 	public class Application : I.Application, I.Utilities
 	{
-		readonly string _system, _maps;
+		readonly string _system;
 		public Document Active;
 		public readonly Documents Docs;
 		public readonly BusinessTypeRegistry Types = new BusinessTypeRegistry();
@@ -42,10 +41,9 @@ namespace MindManager
 		public readonly TaskPanes Panes = new TaskPanes();
 		public readonly OptionsPages Pages = new OptionsPages();
 
-		public Application(string systemFolder, string mapsFolder)
+		public Application(string systemFolder)
 		{
 			_system = systemFolder.TrimEnd('\\', '/') + "\\";
-			_maps = mapsFolder.TrimEnd('\\', '/') + "\\";
 			Docs = new Documents(this);
 		}
 
@@ -61,14 +59,8 @@ namespace MindManager
 
 		public event I.IApplicationEvents_DocumentOpenEventHandler DocumentOpen;
 
-		public string GetPath(I.MmDirectory pDirectory)
-		{
-			if (pDirectory == I.MmDirectory.mmDirectorySystem)
-				return _system;
-			if (pDirectory == I.MmDirectory.mmDirectoryMyMaps)
-				return _maps;
-			return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/') + "\\";
-		}
+		// The add-in asks only for the system folder
+		public string GetPath(I.MmDirectory pDirectory) => _system;
 
 		// No licence exists: the product is always expired
 		public bool GetProductExpired() => true;

@@ -22,7 +22,6 @@ namespace MindManager
 	// A business type is also its own data container and custom properties definition
 	public class BusinessType : I.BusinessType, I.DataContainerDefinition, I.CustomPropertiesDefinition
 	{
-		public readonly BusinessTypeVariations Variants = new BusinessTypeVariations();
 		public readonly Controls Menu = new Controls();
 		public readonly CustomPropertyDefinitionCollection Defs = new CustomPropertyDefinitionCollection();
 
@@ -34,7 +33,7 @@ namespace MindManager
 		public string Uri { get; }
 		public string ToolTip { get; set; } = "";
 		public int DisableUiMask { get; set; }
-		public I.BusinessTypeVariations Variations => Variants;
+		public I.BusinessTypeVariations Variations { get; } = new BusinessTypeVariations();
 		public I.Controls ContextMenu => Menu;
 		public I.DataContainerDefinition DataContainerDefinition => this;
 		public I.CustomPropertiesDefinition CustomPropertiesDefinition => this;
@@ -76,12 +75,11 @@ namespace MindManager
 
 	public class BusinessTypeVariations : Items<BusinessTypeVariation>, I.BusinessTypeVariations
 	{
-		public I.BusinessTypeVariation AddVariation(string pUri, string pImagePath) => Add(new BusinessTypeVariation { Uri = pUri });
+		public I.BusinessTypeVariation AddVariation(string pUri, string pImagePath) => Add(new BusinessTypeVariation());
 	}
 
 	public class BusinessTypeVariation : I.BusinessTypeVariation
 	{
-		public string Uri { get; set; }
 		public string ToolTip { get; set; } = "";
 	}
 

@@ -69,7 +69,6 @@ namespace MindManager
 
 		public bool IsPopup => _caption != null;
 		public string Caption => IsPopup ? _caption : Cmd?.Caption;
-		public I.Command Command => Cmd;
 		public I.Controls Controls => Items;
 
 		public void RemoveAllItems() => Items.L.Clear();
@@ -139,13 +138,11 @@ namespace MindManager
 		public Pane(IList owner, int handle, string caption)
 		{
 			Owner = owner;
-			hWnd = handle;
 			Caption = caption;
 			Window = WF.Control.FromHandle(new IntPtr(handle));
 			owner.Add(this);
 		}
 
-		public int hWnd { get; }
 		public string Caption { get; }
 		public bool Visible { get; set; } = true;
 		public readonly WF.Control Window;

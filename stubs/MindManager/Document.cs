@@ -310,8 +310,6 @@ namespace MindManager
 		public I.DocumentObject ConnectedObject1 => From;
 		public I.DocumentObject ConnectedObject2 => To;
 		public I.ITopics AllCalloutTopics => Callouts;
-
-		public void Delete() => From.Doc.Rels.Remove(this);
 	}
 
 	// The relationships touching one topic

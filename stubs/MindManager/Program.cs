@@ -31,8 +31,7 @@ namespace MindManager
 		{
 			WF.Application.SetUnhandledExceptionMode(WF.UnhandledExceptionMode.CatchException);
 			WF.Application.ThreadException += (s, e) => Console.WriteLine("error: " + e.Exception.Message);
-			Application application = new Application(Folder("SystemFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "System")),
-				Folder("MapsFolder", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Maps")));
+			Application application = new Application(Folder("SystemFolder", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "System")));
 			application.AllDocuments.Add(true);
 			DatabaseLinker.Component addIn = new DatabaseLinker.Component();
 			addIn.OnConnection(application);

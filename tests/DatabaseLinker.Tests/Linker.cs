@@ -112,7 +112,7 @@ namespace DatabaseLinker.Tests
 			Utility.SaveToReg(Hash, "Username", "dblinker");
 			Utility.SaveToReg(Hash, "Password", "dblinker");
 
-			App = new MindManager.Application(Directory.CreateDirectory(Path.Combine(data, "System")).FullName, Directory.CreateDirectory(Path.Combine(data, "Maps")).FullName);
+			App = new MindManager.Application(Directory.CreateDirectory(Path.Combine(data, "System")).FullName);
 			App.AllDocuments.Add(true);
 			Host = new MindManager.Host(App);
 			Connect();
