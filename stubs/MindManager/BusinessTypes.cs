@@ -122,9 +122,11 @@ namespace MindManager
 		public I.MmCustomPropertyFormatType FormatType { get; set; }
 		public I.CustomPropertyFormatDefinition CustomPropertyFormat => this;
 
-		// Converts text to the value type of a format
+		// Converts text to the value type of a format; an empty value stays empty text
 		public static object Typed(string text, I.MmCustomPropertyFormatType format)
 		{
+			if (text.Length == 0)
+				return text;
 			switch (format)
 			{
 				case I.MmCustomPropertyFormatType.mmCustomPropertyFormatTypeInteger:

@@ -18,9 +18,9 @@ namespace DatabaseLinker.Tests
 					Assert.Equal("Shop", Component.connections.Single().name);
 					Assert.Equal("MySQL", Component.schemaTypes.Single().name);
 
-					string uri = linker.AddRecords("customer", 0)[0].BusinessTypeUri;
+					string uri = linker.AddRecords("employee", 0)[0].BusinessTypeUri;
 					string map = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-					linker.Do("save " + map);
+					linker.Do("save " + map, "close");
 					linker.Disconnect();
 					Assert.True(File.Exists(Utility.UserDir + "Settings.xml"));
 					Assert.Null(linker.App.Types.Find(uri));
