@@ -93,7 +93,7 @@ namespace DatabaseLinker
 			Connection currentConnection = Connection.GetConnection(topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri));
 			DataTable data = Utility.GetTable(topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData));
 
-			return CreateBusinessTypeUri(currentConnection, data, columns, true);
+			return CreateBusinessTypeUri(currentConnection, data, columns, excludeConfig);
 
 		}
 

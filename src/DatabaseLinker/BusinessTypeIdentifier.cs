@@ -185,7 +185,7 @@ namespace DatabaseLinker
 					if (dataColumn.DataType == typeof(TimeSpan))
 					{
 						DateTime time = Convert.ToDateTime(pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(dataColumn.ColumnName));
-						original.Rows[0][dataColumn.ColumnName] = new TimeSpan(time.Hour, time.Minute, time.Second);
+						newValues[index - 1] = original.Rows[0][dataColumn.ColumnName] = new TimeSpan(time.Hour, time.Minute, time.Second);
 					}
 					else
 					{

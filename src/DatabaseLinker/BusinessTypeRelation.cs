@@ -204,7 +204,7 @@ namespace DatabaseLinker
                 bool AllColumnsequal = true;
                 for (int i = 0; i < results.Columns.Count; i++)
                 {
-                    if (results.Rows[row][results.Columns[i].ColumnName].ToString() != _row[results.Columns[i].ColumnName].ToString())
+                    if (results.DefaultView[row][results.Columns[i].ColumnName].ToString() != _row[results.Columns[i].ColumnName].ToString())
                     {
                         AllColumnsequal = false;
                         break;
@@ -294,7 +294,7 @@ namespace DatabaseLinker
             }
             if (c < __columns)
             {
-                columns = new DataColumn[c];
+                Array.Resize(ref columns, c);
             }
             return columns;
         }

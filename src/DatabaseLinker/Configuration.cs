@@ -35,9 +35,8 @@ namespace DatabaseLinker
             try
             {
                 var serializer = new XmlSerializer(typeof (Configuration));
-                TextWriter w = new StreamWriter(fileName);
-                serializer.Serialize(w, configuration);
-                w.Close();
+                using (TextWriter w = new StreamWriter(fileName))
+                    serializer.Serialize(w, configuration);
             }
             catch
             {
@@ -51,9 +50,8 @@ namespace DatabaseLinker
             try
             {
                 var deserializer = new XmlSerializer(typeof (Configuration));
-                TextReader r = new StreamReader(fileName);
-                configuration = (Configuration) deserializer.Deserialize(r);
-                r.Close();
+                using (TextReader r = new StreamReader(fileName))
+                    configuration = (Configuration) deserializer.Deserialize(r);
             }
             catch
             {

@@ -48,6 +48,8 @@ namespace DatabaseLinker
 
         private Topic GetTopic(string topicText, Topic topic, string attribute)
         {
+            if (topic == null)
+                return null;
             foreach (Topic t in topic.AllSubTopics)
             {
                 if (t.Text == topicText && t.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeUri) == attribute)
@@ -247,6 +249,8 @@ namespace DatabaseLinker
                         GetTopic(relation.foreignKey,
                                  GetTopic(relation.foreignTable, _document.CentralTopic, DatabaseLinker.UriConfigurationTable),
                                  DatabaseLinker.UriConfigurationColumn);
+                    if (primaryTopic == null || foreignTopic == null)
+                        continue;
                     Relationship r = GetRelationship(primaryTopic, foreignTopic);
                     r = r == null ? primaryTopic.AllRelationships.AddToTopic(foreignTopic, relation.relationName) : r;
                     if (r.AllCalloutTopics.Count == 0) r.AllCalloutTopics.Add(string.Empty).Text = relation.relationName;
@@ -256,6 +260,8 @@ namespace DatabaseLinker
                 foreach (string table in _connection.Tables)
                 {
                     Topic t = GetTopic(table, _document.CentralTopic, DatabaseLinker.UriConfigurationTable);
+                    if (t == null)
+                        continue;
                     t.AddControlStripType(DatabaseLinker.UriControlStripConfigurationTable);
                     t.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeTableHidden, true.ToString());
                 }
@@ -264,6 +270,8 @@ namespace DatabaseLinker
                 {
                     Topic t = GetTopic(column.columnName, GetTopic(column.tableName, _document.CentralTopic, DatabaseLinker.UriConfigurationTable),
                                  DatabaseLinker.UriConfigurationColumn);
+                    if (t == null)
+                        continue;
                     if (column.header)
                     {
                         t.AddControlStripType(DatabaseLinker.UriControlStripConfigurationTopic);

@@ -246,9 +246,8 @@ namespace DatabaseLinker
 			try
 			{
 				XmlSerializer x = new XmlSerializer(typeof(Connection));
-				TextWriter w = new StreamWriter(fileName);
-				x.Serialize(w, connection);
-				w.Close();
+				using (TextWriter w = new StreamWriter(fileName))
+					x.Serialize(w, connection);
 			}
 			catch
 			{
@@ -264,9 +263,8 @@ namespace DatabaseLinker
 			try
 			{
 				XmlSerializer x = new XmlSerializer(typeof(Connection));
-				TextReader r = new StreamReader(fileName);
-				connection = (Connection)x.Deserialize(r);
-				r.Close();
+				using (TextReader r = new StreamReader(fileName))
+					connection = (Connection)x.Deserialize(r);
 			}
 			catch
 			{

@@ -38,6 +38,10 @@ namespace DatabaseLinker
 		types.Add(typeof(System.TimeSpan), System.Data.DbType.DateTime);
 		types.Add(typeof(System.String), System.Data.DbType.String);
 		types.Add(typeof(System.Guid), System.Data.DbType.Guid);
+		types.Add(typeof(System.Byte), System.Data.DbType.Byte);
+		types.Add(typeof(System.SByte), System.Data.DbType.SByte);
+		types.Add(typeof(System.Byte[]), System.Data.DbType.Binary);
+		types.Add(typeof(System.Char), System.Data.DbType.StringFixedLength);
 
 		return((System.Data.DbType)types[currentType]);
 	}
@@ -488,7 +492,7 @@ namespace DatabaseLinker
 					}
 					
 					// remove all Excel created temp tables
-					if (data.SchemaType.uri == "uri:elnerex.mindmanager.databaselinker.schemas.excel.2007" || data.SchemaType.uri == "uri:elnerex.mindmanager.databaselinker.schemas.excel.97-2003") {
+					if (i >= 0 && (data.SchemaType.uri == "uri:elnerex.mindmanager.databaselinker.schemas.excel.2007" || data.SchemaType.uri == "uri:elnerex.mindmanager.databaselinker.schemas.excel.97-2003")) {
 						string tableName = result.DefaultView[i].Row[data.SchemaType[data.SchemaTypeName].columnMapping].ToString();
 						if (tableName.EndsWith("$_") || tableName.EndsWith("$'_")) {
 							result.DefaultView[i--].Delete();
@@ -734,7 +738,9 @@ namespace DatabaseLinker
 		} catch (DbException e) {
 			Elnerex.Utility.HandleError("Error while executing database query.", e);
 			return new DataTable("Error", "uri:elnerex.dblinker.error");
-		} catch {
+		} catch (Exception e) {
+			Elnerex.Utility.HandleError("Error while executing database query.", e);
+			return new DataTable("Error", "uri:elnerex.dblinker.error");
 		}
 
 		if (ds.Tables.Count > 0) {

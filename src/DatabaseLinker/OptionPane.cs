@@ -89,7 +89,7 @@ namespace DatabaseLinker {
             if (((Connection)listBox_Connections.SelectedItem).uri != dialogConnections.Connection.uri) {
                Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
                Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConfigurationMap);
-               Elnerex.Utility.RemoveKey(((Connection)listBox_Connections.SelectedItem).uri);
+               Elnerex.Utility.RemoveKey(((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty));
             }
             Component.connections.Remove((Connection)this.listBox_Connections.SelectedItem);
             Component.connections.Add(dialogConnections.Connection);

@@ -129,9 +129,8 @@ namespace DatabaseLinker
             try
             {
                 XmlSerializer x = new XmlSerializer(typeof(SchemaType));
-                TextWriter writer = new StreamWriter(fileName);
-                x.Serialize(writer, schemaType);
-                writer.Close();
+                using (TextWriter writer = new StreamWriter(fileName))
+                    x.Serialize(writer, schemaType);
             }
             catch
             {
@@ -147,10 +146,11 @@ namespace DatabaseLinker
             {
                 XmlSerializer x = new XmlSerializer(typeof(SchemaType));
 
-                TextReader reader = new StreamReader(fileName);
-                schemaType = (SchemaType)x.Deserialize(reader);
-                schemaType.UpdateInformation();
-                reader.Close();
+                using (TextReader reader = new StreamReader(fileName))
+                {
+                    schemaType = (SchemaType)x.Deserialize(reader);
+                    schemaType.UpdateInformation();
+                }
             }
             catch
             {

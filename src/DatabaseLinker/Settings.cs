@@ -18,9 +18,8 @@ namespace DatabaseLinker {
       public static void SaveSettings(Settings options, String fileName) {
          try {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            TextWriter writer = new StreamWriter(fileName);
-            serializer.Serialize(writer, options);
-            writer.Close();
+            using (TextWriter writer = new StreamWriter(fileName))
+               serializer.Serialize(writer, options);
          }
          catch {
             Elnerex.Utility.ShowWarning(Properties.Resources.ErrorSaveSettings);
@@ -30,9 +29,8 @@ namespace DatabaseLinker {
          Settings settings = new Settings();
          try {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-            TextReader reader = new StreamReader(fileName);
-            settings = (Settings)serializer.Deserialize(reader);
-            reader.Close();
+            using (TextReader reader = new StreamReader(fileName))
+               settings = (Settings)serializer.Deserialize(reader);
          }
          catch {
          }

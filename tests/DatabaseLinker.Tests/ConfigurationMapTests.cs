@@ -32,6 +32,11 @@ namespace DatabaseLinker.Tests
 					c.Relations.Add(new Relation { uri = "r1", relationName = "Orders", primaryTable = "customer", primaryKey = "id", foreignTable = "orders", foreignKey = "customer_id" });
 					c.Tables.Add("note");
 					c.Columns.Add(new Column { tableName = "customer", columnName = "name", header = true, basic = true });
+					// Saved before a table and a column were dropped from the database
+					c.Relations.Add(new Relation { uri = "r2", relationName = "Gone", primaryTable = "customer", primaryKey = "id", foreignTable = "invoice", foreignKey = "customer_id" });
+					c.Tables.Add("archive");
+					c.Columns.Add(new Column { tableName = "archive", columnName = "id", basic = true });
+					c.Columns.Add(new Column { tableName = "customer", columnName = "zip", basic = true });
 				}))
 				{
 					Assert.Equal("", linker.Do("click Shop"));

@@ -72,7 +72,7 @@ namespace DatabaseLinker.Tests
 
 		public static void Shop()
 		{
-			Run("DROP TABLE IF EXISTS orders, customer, note, employee",
+			Run("DROP TABLE IF EXISTS orders, customer, note, employee, phone",
 				"CREATE TABLE customer (id INT PRIMARY KEY, name VARCHAR(50), city VARCHAR(50))",
 				"INSERT INTO customer VALUES (1, 'Anna', 'Berlin'), (2, 'Bert', 'Hamburg'), (3, 'Carla', 'Berlin')",
 				"CREATE TABLE orders (id INT PRIMARY KEY, customer_id INT, item VARCHAR(50))",
@@ -80,7 +80,9 @@ namespace DatabaseLinker.Tests
 				"CREATE TABLE note (text VARCHAR(50), author VARCHAR(50))",
 				"INSERT INTO note VALUES ('hello', 'Anna')",
 				"CREATE TABLE employee (id INT PRIMARY KEY, name VARCHAR(50), boss_id INT)",
-				"INSERT INTO employee VALUES (1, 'Boss', NULL), (2, 'Ann', 1), (3, 'Ben', 1)");
+				"INSERT INTO employee VALUES (1, 'Boss', NULL), (2, 'Ann', 1), (3, 'Ben', 1)",
+				"CREATE TABLE phone (customer_id INT PRIMARY KEY, number VARCHAR(20))",
+				"INSERT INTO phone VALUES (1, '555')");
 		}
 	}
 

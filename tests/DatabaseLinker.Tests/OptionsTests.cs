@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DatabaseLinker.Properties;
 using Elnerex;
 using Xunit;
 
@@ -196,7 +197,10 @@ namespace DatabaseLinker.Tests
 				using (Linker linker = new Linker())
 				{
 					string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".Configuration");
-					linker.Answer(() => Press(linker, "Export"), "set {0} 4 " + file + ";press {0} OK");
+					// A malformed file, imported first, is left free to be written
+					File.WriteAllText(file, "<Configuration>");
+					Assert.Contains(Resources.ErrorLoadConfiguration, linker.Answer(() => Press(linker, "Import"), string.Format(Pick, "{0}", file), "press {0} OK")[1]);
+					Assert.Single(linker.Answer(() => Press(linker, "Export"), "set {0} 4 " + file + ";press {0} OK", "press {0} OK"));
 					Configuration configuration = Configuration.LoadConfiguration(file);
 					Assert.Equal(Linker.ConnectionUri, configuration.Connections.Single().uri);
 					Assert.Equal("MySQL", configuration.SchemaTypes.Single().name);

@@ -64,16 +64,18 @@ namespace DatabaseLinker.Tests
 		}
 
 		[Fact]
-		public void EditingAPropertyWritesTheRecordBackAlsoWithAnEmptyColumn()
+		public void EditingAPropertyWritesTheRecordBackAlsoWithAnEmptyOrATimeColumn()
 		{
 			Ui.Run(() =>
 			{
 				using (Linker linker = new Linker())
 				{
+					Db.Run("ALTER TABLE employee ADD start TIME DEFAULT '08:30:00'");
 					linker.AddRecords("employee", 0);
 					Assert.Equal("", linker.Do("select 2", "edit name Chief"));
 					Assert.Equal("Chief", Db.Value("SELECT name FROM employee WHERE id = 1"));
 					Assert.Equal(DBNull.Value, Db.Value("SELECT boss_id FROM employee WHERE id = 1"));
+					Assert.Equal(new TimeSpan(8, 30, 0), Db.Value("SELECT start FROM employee WHERE id = 1"));
 					Assert.Equal("Ann", Db.Value("SELECT name FROM employee WHERE id = 2"));
 				}
 			});

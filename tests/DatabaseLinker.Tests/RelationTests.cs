@@ -10,6 +10,7 @@ namespace DatabaseLinker.Tests
 			connection.Relations.Add(new Relation { uri = "r1", relationName = "Orders", primaryTable = "customer", primaryKey = "id", foreignTable = "orders", foreignKey = "customer_id" });
 			connection.Relations.Add(new Relation { uri = "r2", relationName = "Staff", primaryTable = "employee", primaryKey = "id", foreignTable = "employee", foreignKey = "boss_id" });
 			connection.Relations.Add(new Relation { uri = "r3", relationName = "Notes", primaryTable = "customer", primaryKey = "name", foreignTable = "note", foreignKey = "author" });
+			connection.Relations.Add(new Relation { uri = "r4", relationName = "Phone", primaryTable = "customer", primaryKey = "id", foreignTable = "phone", foreignKey = "customer_id" });
 		}
 
 		static void Select(Linker linker, MindManager.Topic topic)
@@ -41,8 +42,8 @@ namespace DatabaseLinker.Tests
 				{
 					MindManager.Topic anna = linker.AddRecords("customer", 0)[0];
 					string menus = linker.Do("select 2", "menu", "strips");
-					Assert.Contains("popup Relations\n  Notes (" + DatabaseLinker.UriCommandRelation + ".test.r3) [disabled]\n  Orders (" + DatabaseLinker.UriCommandRelation + ".test.r1) [disabled]\n", menus);
-					Assert.Contains("(Explore relations)\n  Notes (" + DatabaseLinker.UriCommandRelation + ".test.r3) [disabled]\n  Orders (", menus);
+					Assert.Contains("popup Relations\n  Phone (" + DatabaseLinker.UriCommandRelation + ".test.r4) [disabled]\n  Notes (" + DatabaseLinker.UriCommandRelation + ".test.r3) [disabled]\n  Orders (" + DatabaseLinker.UriCommandRelation + ".test.r1) [disabled]\n", menus);
+					Assert.Contains("(Explore relations)\n  Phone (" + DatabaseLinker.UriCommandRelation + ".test.r4) [disabled]\n  Notes (" + DatabaseLinker.UriCommandRelation + ".test.r3) [disabled]\n  Orders (", menus);
 
 					MindManager.Topic orders = Choose(linker, anna, "Orders");
 					Assert.Equal("Orders", orders.Text);
@@ -51,6 +52,10 @@ namespace DatabaseLinker.Tests
 					Assert.Contains("Start = 1\n        Count = 10\n        Search = \n", linker.Do("print"));
 					Assert.Equal("1 Lamp new, 1 Desk new", Children(orders));
 					Assert.DoesNotContain("Relations", linker.Do("select 4", "menu"));
+
+					// A related table with one column besides its key: that column is the basic property
+					MindManager.Topic phone = Choose(linker, anna, "Phone").Subs.L.Single();
+					Assert.Equal("555 number True", phone.Text + " " + string.Join(", ", phone.Props.L.Select(p => p.Name + " " + p.Basic)));
 				}
 			});
 		}
@@ -117,6 +122,8 @@ namespace DatabaseLinker.Tests
 					Db.Run("DELETE FROM note WHERE text = 'hello' LIMIT 1", "INSERT INTO note VALUES ('bye', 'Anna')");
 					linker.Do("refresh");
 					Assert.Equal("hello Anna out.of.date, bye Anna (2) out.of.date", Children(notes));
+					linker.Do("edit Search bye");
+					Assert.Equal("hello Anna orphan, bye Anna (2) read", Children(notes));
 				}
 			});
 		}
@@ -128,10 +135,17 @@ namespace DatabaseLinker.Tests
 			{
 				using (Linker linker = new Linker(Relations))
 				{
-					Select(linker, linker.AddRecords("customer", 0)[0]);
+					Db.Run("ALTER TABLE note ADD stars TINYINT DEFAULT 1", "INSERT INTO note VALUES ('bye', 'Bert', 2)");
+					MindManager.Topic anna = linker.AddRecords("customer", 0)[0];
+					Select(linker, anna);
 					MindManager.Topic[] orders = linker.AddRecords("orders", 0, 2);
 					Assert.Equal(new[] { DatabaseLinker.UriControlStripRelationStrong }, orders[0].Strips);
 					Assert.Equal(new[] { DatabaseLinker.UriControlStripRelationPotential }, orders[1].Strips);
+					Select(linker, anna);
+					MindManager.Topic[] notes = null;
+					Assert.Empty(linker.Answer(() => notes = linker.AddRecords("note", 0, 1), "press {0} OK", "press {0} OK"));
+					Assert.Equal(new[] { DatabaseLinker.UriControlStripRelationStrong }, notes[0].Strips);
+					Assert.Equal(new[] { DatabaseLinker.UriControlStripRelationPotential }, notes[1].Strips);
 
 					Select(linker, linker.App.Active.Central);
 					Select(linker, linker.AddRecords("employee", 0)[0]);
