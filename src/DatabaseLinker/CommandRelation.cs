@@ -44,15 +44,15 @@ namespace DatabaseLinker
 
         private void transaction_Execute(Document pDocument)
         {
-            Topic pyParentTopic = pDocument.Selection.PrimaryTopic;
+            Topic parentTopic = pDocument.Selection.PrimaryTopic;
 
-            Topic topic = pyParentTopic.AddSubTopic(this._caption);
+            Topic topic = parentTopic.AddSubTopic(this._caption);
 
-            string connectionUri = pyParentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri);
-            string server = pyParentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeServer);
-            string database = pyParentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeDatabase);
-            string table = pyParentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeTable);
-            string data = pyParentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData);
+            string connectionUri = parentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri);
+            string server = parentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeServer);
+            string database = parentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeDatabase);
+            string table = parentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeTable);
+            string data = parentTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData);
 
             topic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeConnectionUri, connectionUri);
             topic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeServer, server);

@@ -374,8 +374,8 @@ namespace DatabaseLinker
 		{
 			if (obj is Connection)
 			{
-				Connection object2 = (Connection)obj;
-				return ToString().CompareTo(object2.ToString());
+				Connection otherConnection = (Connection)obj;
+				return ToString().CompareTo(otherConnection.ToString());
 			}
 			throw new ArgumentException();
 		}

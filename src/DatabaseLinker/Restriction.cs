@@ -31,8 +31,8 @@ namespace DatabaseLinker {
       #region [IComparable - Methoden]
       public int CompareTo(object obj) {
          if (obj is Restriction) {
-            Restriction otherTemperature = (Restriction)obj;
-            return this.columnName.CompareTo(otherTemperature.columnName);
+            Restriction otherRestriction = (Restriction)obj;
+            return this.columnName.CompareTo(otherRestriction.columnName);
          }
          else {
             throw new ArgumentException();
