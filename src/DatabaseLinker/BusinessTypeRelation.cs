@@ -80,7 +80,6 @@ namespace DatabaseLinker
             ControlStrips.RemoveAllControlStrips(topic);
             if (currentConnection != null && currentConnection.ContainsRelationBothWays(topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeTable)))
             {
-                SchemaType currentSchemaType = SchemaType.GetSchemaType(currentConnection.type);
                 string strCurrentUri = topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeConnectionUri);
                 string strCurrentServer = topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeServer);
                 string strCurrentDatabase = topic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeDatabase);
@@ -107,15 +106,15 @@ namespace DatabaseLinker
                 }
             }
         }
-        private Topic CreateNewTopic(Topic _topic, DataRow row, string uri, string table)
+        private Topic CreateNewTopic(Topic parentTopic, DataRow row, string uri, string table)
         {
-            DataSet _newData = new DataSet();
+            DataSet newData = new DataSet();
             StringWriter strWriter = new StringWriter();
-            _newData.Tables.Add(_results.Clone());
-            _newData.Tables[0].Rows.Add(row.ItemArray);
-            _newData.WriteXml(strWriter, XmlWriteMode.WriteSchema);
-            Topic newtopic = _topic.AddSubTopic(table);
-            CustomAttributes attributes = newtopic.GetAttributes(DatabaseLinker.Uri);
+            newData.Tables.Add(_results.Clone());
+            newData.Tables[0].Rows.Add(row.ItemArray);
+            newData.WriteXml(strWriter, XmlWriteMode.WriteSchema);
+            Topic newTopic = parentTopic.AddSubTopic(table);
+            CustomAttributes attributes = newTopic.GetAttributes(DatabaseLinker.Uri);
             attributes.SetAttributeValue(DatabaseLinker.AttributeBusinessTypeUri, uri);
             attributes.SetAttributeValue(DatabaseLinker.AttributeConnectionUri, _connection.uri);
             attributes.SetAttributeValue(DatabaseLinker.AttributeServer, _connection.server);
@@ -123,9 +122,9 @@ namespace DatabaseLinker
             attributes.SetAttributeValue(DatabaseLinker.AttributeTable, table);
             attributes.SetAttributeValue(DatabaseLinker.AttributeTitle, GetVisibleColumns());
             attributes.SetAttributeValue(DatabaseLinker.AttributeData, strWriter.ToString());
-            attributes.SetAttributeValue(DatabaseLinker.AttributeParentGuid, _topic.Guid);
-            newtopic.BusinessTopic.BusinessTypeUri = uri;
-            return newtopic;
+            attributes.SetAttributeValue(DatabaseLinker.AttributeParentGuid, parentTopic.Guid);
+            newTopic.BusinessTopic.BusinessTypeUri = uri;
+            return newTopic;
         }
         private bool CheckCount(Topic topic, int count)
         {
@@ -155,16 +154,16 @@ namespace DatabaseLinker
                 if (subTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeParentGuid) == topic.Guid)
                 {
                     DataTable subTopicTable = Utility.GetTable(subTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData));
-                    bool AllPKsequal = true;
+                    bool allPrimaryKeysEqual = true;
                     for (int i = 0; i < table.PrimaryKey.Length; i++)
                     {
                         if (subTopicTable.Rows[0][table.PrimaryKey[i].ColumnName].ToString() != _results.DefaultView[row].Row[table.PrimaryKey[i].ColumnName].ToString())
                         {
-                            AllPKsequal = false;
+                            allPrimaryKeysEqual = false;
                             break;
                         }
                     }
-                    if (AllPKsequal)
+                    if (allPrimaryKeysEqual)
                     {
                         return subTopic;
                     }
@@ -179,16 +178,16 @@ namespace DatabaseLinker
                 if (subTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeParentGuid) == topic.Guid)
                 {
                     DataTable subTopicTable = Utility.GetTable(subTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeData));
-                    bool AllColumnsequal = true;
+                    bool allColumnsEqual = true;
                     for (int i = 0; i < subTopicTable.Columns.Count; i++)
                     {
                         if (subTopicTable.Rows[0][table.Columns[i].ColumnName].ToString() != _results.DefaultView[row].Row[table.Columns[i].ColumnName].ToString())
                         {
-                            AllColumnsequal = false;
+                            allColumnsEqual = false;
                             break;
                         }
                     }
-                    if (AllColumnsequal)
+                    if (allColumnsEqual)
                     {
                         return subTopic;
                     }
@@ -199,18 +198,21 @@ namespace DatabaseLinker
         private int GetCount(DataTable results, int row)
         {
             int count = 0;
-            foreach (DataRow _row in results.Rows)
+            foreach (DataRow resultRow in results.Rows)
             {
-                bool AllColumnsequal = true;
+                bool allColumnsEqual = true;
                 for (int i = 0; i < results.Columns.Count; i++)
                 {
-                    if (results.DefaultView[row][results.Columns[i].ColumnName].ToString() != _row[results.Columns[i].ColumnName].ToString())
+                    if (results.DefaultView[row][results.Columns[i].ColumnName].ToString() != resultRow[results.Columns[i].ColumnName].ToString())
                     {
-                        AllColumnsequal = false;
+                        allColumnsEqual = false;
                         break;
                     }
                 }
-                count = (AllColumnsequal) ? ++count : count;
+                if (allColumnsEqual)
+                {
+                    count++;
+                }
             }
             return count;
         }
@@ -238,7 +240,6 @@ namespace DatabaseLinker
                         {
                             if (!Utility.IsPrimaryKey(column.ColumnName, results) && column.DataType != typeof(sbyte) && column.DataType != typeof(byte[]) && column.DataType != typeof(byte))
                             {
-                                int r = 1;
                                 foreach (DataRow row in resultsCopy.Rows)
                                 {
                                     if (row.RowState != DataRowState.Modified)
@@ -255,7 +256,6 @@ namespace DatabaseLinker
                                         {
                                         }
                                     }
-                                    r++;
                                 }
                             }
                         }
@@ -323,10 +323,10 @@ namespace DatabaseLinker
                 int end = Convert.ToInt32(pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(DatabaseLinker.AttributeCount).ToString());
                 int start = Convert.ToInt32(pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(DatabaseLinker.AttributeStart).ToString());
                 string search = pTopic.DataContainer.CustomProperties.GetCustomPropertyValue(DatabaseLinker.AttributeSearch).ToString();
-                int strUserEnd = Convert.ToInt32(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeCount));
-                int strUserStart = Convert.ToInt32(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeStart));
-                string strUserSearch = pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeSearch);
-                if (end != strUserEnd || start != strUserStart || search != strUserSearch)
+                int userEnd = Convert.ToInt32(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeCount));
+                int userStart = Convert.ToInt32(pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeStart));
+                string userSearch = pTopic.GetAttributes(DatabaseLinker.Uri).GetAttributeValue(DatabaseLinker.AttributeSearch);
+                if (end != userEnd || start != userStart || search != userSearch)
                 {
                     pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeCount, end.ToString());
                     pTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeStart, start.ToString());
