@@ -246,7 +246,7 @@ namespace DatabaseLinker
 				AddAttribute(customProperty.Uri, customProperty.Uri, customProperty.Basic, customProperty.CustomPropertyFormat.FormatType.ToString());
 		}
 
-		protected void AddAttributes(DataTable results, DataColumn[] columms, Connection connection, bool includeConfig)
+		protected void AddAttributes(DataTable results, DataColumn[] columns, Connection connection, bool includeConfig)
 		{
 			if (connection.ContainsBasicColumns(results.TableName) && includeConfig != false)
 			{
@@ -261,7 +261,7 @@ namespace DatabaseLinker
 				foreach (DataColumn column in results.Columns)
 				{
 					if (!Utility.IsPrimaryKey(column.ColumnName, results) && column.DataType != typeof(sbyte) && column.DataType != typeof(byte[]) && column.DataType != typeof(byte))
-						AddAttribute(column.ColumnName, column.ColumnName, Utility.CheckColumns(columms, column.ColumnName), column.DataType.ToString());
+						AddAttribute(column.ColumnName, column.ColumnName, Utility.CheckColumns(columns, column.ColumnName), column.DataType.ToString());
 				}
 			}
 		}

@@ -39,21 +39,21 @@ namespace DatabaseLinker
 			if (_isCreated == true)
 			{
 				this.AddAttributes(topic);
-				this.AddRealtions();
+				this.AddRelations();
 			};
 
 			this.AddRelationControlStrip(topic);
 		}
 
-		public void CreateBusinessType(string uri, DataTable results, Connection connection, DataColumn[] columms, bool includeConfig)
+		public void CreateBusinessType(string uri, DataTable results, Connection connection, DataColumn[] columns, bool includeConfig)
 		{
 			this.RegisterBusinessType(uri, connection.uri);
 			_tableName = results.TableName;
 
 			if (_isCreated == true)
 			{
-				this.AddAttributes(results, columms, connection, includeConfig);
-				this.AddRealtions();
+				this.AddAttributes(results, columns, connection, includeConfig);
+				this.AddRelations();
 			};
 		}
 

@@ -47,13 +47,11 @@ namespace DatabaseLinker
 			_controlStripType = null;
 			_control = null;
 
-			AddRealtions();
+			AddRelations();
 
 			Connection connection = Connection.GetConnection(_connectionUri);
 			if (connection != null)
 			{
-				SchemaType schemaType = SchemaType.GetSchemaType(connection.type);
-
 				// refresh relation controlstrips
 				foreach (Document document in _application.AllDocuments)
 				{
@@ -81,8 +79,6 @@ namespace DatabaseLinker
 			Connection connection = Connection.GetConnection(_connectionUri);
 			if (connection != null)
 			{
-				SchemaType schemaType = SchemaType.GetSchemaType(connection.type);
-
 				ControlStrips.RemoveControlStrip(topic, Uri);
 
 				if (connection.ContainsRelation(_tableName))
@@ -90,7 +86,7 @@ namespace DatabaseLinker
 			}
 		}
 
-		protected void AddRealtions()
+		protected void AddRelations()
 		{
 			if (_controlStripType == null)
 				_controlStripType = ControlStrips.RegisterControlStrip(Uri);

@@ -44,13 +44,13 @@ namespace DatabaseLinker
 			{
 				AddAttributes(topic);
 
-				AddRealtions();
+				AddRelations();
 			}
 
 			AddRelationControlStrip(topic);
 		}
 
-		public void CreateBusinessType(string uri, DataTable results, Connection connection, DataColumn[] columms, bool includeConfig)
+		public void CreateBusinessType(string uri, DataTable results, Connection connection, DataColumn[] columns, bool includeConfig)
 		{
 			
 			RegisterBusinessType(uri, connection.uri);
@@ -58,9 +58,9 @@ namespace DatabaseLinker
 
 			if (_isCreated)
 			{
-				AddAttributes(results, columms, connection, includeConfig);
+				AddAttributes(results, columns, connection, includeConfig);
 
-				AddRealtions();
+				AddRelations();
 			}
 		}
 
