@@ -171,9 +171,9 @@ namespace DatabaseLinker
 	/// <returns>An enclosed string.</returns>
 	private static String Enclose(String value, DataObject data)
 	{
-		String enclose1 = data.SchemaType.Options.encloseStart;
-		String enclose2 = data.SchemaType.Options.encloseEnd;
-		value = enclose1 + value + enclose2;
+		String encloseStart = data.SchemaType.Options.encloseStart;
+		String encloseEnd = data.SchemaType.Options.encloseEnd;
+		value = encloseStart + value + encloseEnd;
 		
 		return(value);
 	}
@@ -184,19 +184,19 @@ namespace DatabaseLinker
 	/// </summary>
 	/// <param name="table">The table to build columns from and filtered by.</param>
 	/// <param name="sql">The initial sql string.</param>
-	/// <param name="conjuntion">The conjuntion of the query. i.e. AND, OR.</param>
+	/// <param name="conjunction">The conjunction of the query. i.e. AND, OR.</param>
 	/// <param name="data">The DataObject to use for the query if parameters are needed.</param>
 	/// <param name="start">The starting count if parameters are needed.</param>
 	/// <returns>A constructed sql string.</returns>
-	private static String BuildSqlLike(DataTable table, string sql, string conjuntion, DataObject data, int start)
+	private static String BuildSqlLike(DataTable table, string sql, string conjunction, DataObject data, int start)
 	{
 		count = table.Columns.Count;
 		for (int i=0; i<count; i++) {
-			sql = sql + Enclose(table.Columns[i].ColumnName, data) + " LIKE @Parameter" + start + conjuntion;
+			sql = sql + Enclose(table.Columns[i].ColumnName, data) + " LIKE @Parameter" + start + conjunction;
 			start++;
 		}
 		
-		sql = (count>0) ? sql.Remove(sql.Length-conjuntion.Length) : sql.Remove(sql.Length-7); // removing trailing AND, OR, WHERE
+		sql = (count>0) ? sql.Remove(sql.Length-conjunction.Length) : sql.Remove(sql.Length-7); // removing trailing AND, OR, WHERE
 		return(sql);
 	}
 	
@@ -205,11 +205,11 @@ namespace DatabaseLinker
 	/// </summary>
 	/// <param name="table">The current working table being used to build the query.</param>
 	/// <param name="sql">The original sql string to be added onto.</param>
-	/// <param name="conjuntion">The space seperator or where clauses i.e. " AND ", " OR ", ", ".</param>
+	/// <param name="conjunction">The space seperator or where clauses i.e. " AND ", " OR ", ", ".</param>
 	/// <param name="data">The current DataObject reference for build the sql string.</param>
 	/// <param name="start">The starting index of the parameters.</param>
 	/// <returns>The newly constructed sql string.</returns>
-	private static String BuildSql(DataTable table, string sql, string conjuntion, DataObject data, int start)
+	private static String BuildSql(DataTable table, string sql, string conjunction, DataObject data, int start)
 	{		
 		DataColumn[] primaryKeys = table.PrimaryKey;
 		
@@ -221,10 +221,10 @@ namespace DatabaseLinker
 		
 		count = primaryKeys.Length;
 		for (int i=0; i<count; i++) {
-			sql = sql + Enclose(table.TableName, data) + "." + Enclose(primaryKeys[i].ColumnName, data) + " = @Parameter" + start + conjuntion;
+			sql = sql + Enclose(table.TableName, data) + "." + Enclose(primaryKeys[i].ColumnName, data) + " = @Parameter" + start + conjunction;
 			start++;
 		}
-		sql = (count>0) ? sql.Remove(sql.Length-conjuntion.Length) : sql; // remove trailing characters
+		sql = (count>0) ? sql.Remove(sql.Length-conjunction.Length) : sql; // remove trailing characters
 		
 		return(sql);
 	}
@@ -309,9 +309,9 @@ namespace DatabaseLinker
 		data.CurrentTable = CreateTable(cols, data);
 		
 		// Get the number of results given when no limits are applied.
-		DataTable count = GetCount(data);
+		DataTable countResult = GetCount(data);
 		try {
-			data.maxResults = Convert.ToInt32(count.Rows[0].ItemArray[0].ToString());
+			data.maxResults = Convert.ToInt32(countResult.Rows[0].ItemArray[0].ToString());
 		} catch {
 			data.maxResults = 0;
 		}
@@ -346,7 +346,7 @@ namespace DatabaseLinker
 	{
 		String sql = "SELECT * FROM " + Enclose(data.CurrentTable.TableName, data) + " WHERE 1 = 0";
 		
-		return(Query1(sql, data));
+		return(QuerySilently(sql, data));
 	}
 	
 	/// <summary>
@@ -425,14 +425,14 @@ namespace DatabaseLinker
 	private static string CheckUserPassword(DataObject data, string connectionstring)
 	{
 		if (connectionstring.Contains("[User]")) {
-			string username = (data.username == null) ? Elnerex.Utility.LoadFromReg(data.Connection.uri.Replace(DatabaseLinker.Uri + ".connection.", ""), "Username") : data.username;
+			string username = (data.username == null) ? Elnerex.Utility.LoadFromReg(data.Connection.uri.Replace(DatabaseLinker.UriConnection + ".", ""), "Username") : data.username;
 			if (username != null) {
 				connectionstring = connectionstring.Replace("[User]", username);
 			}
 		}
 		
 		if (connectionstring.Contains("[Password]")) {
-			string password = (data.password == null) ? Elnerex.Utility.LoadFromReg(data.Connection.uri.Replace(DatabaseLinker.Uri + ".connection.", ""), "Password") : data.password;
+			string password = (data.password == null) ? Elnerex.Utility.LoadFromReg(data.Connection.uri.Replace(DatabaseLinker.UriConnection + ".", ""), "Password") : data.password;
 			if (password != null) {
 				connectionstring = connectionstring.Replace("[Password]", password);
 			}
@@ -455,9 +455,9 @@ namespace DatabaseLinker
 				// loop over the string array given
 				result.DefaultView.RowFilter = filter;
 				foreach (Restriction value in data.SchemaType[data.SchemaTypeName].Restrictions) {
-					string conjuntion = (filter.Contains(value.columnName)) ? " OR " : " AND ";
+					string conjunction = (filter.Contains(value.columnName)) ? " OR " : " AND ";
 					
-					filter = filter + conjuntion + value.columnName + " = '" + value.columnValue + "'";
+					filter = filter + conjunction + value.columnName + " = '" + value.columnValue + "'";
 					
 					filter = filter.Replace("[Server]", data.Connection.server);
 					filter = filter.Replace("[Database]", data.Connection.database);
@@ -573,8 +573,6 @@ namespace DatabaseLinker
 		try {
 			DbProviderFactory factory = DbProviderFactories.GetFactory(data.ProviderName);
 			DbConnection connection = factory.CreateConnection();
-			DbCommand command = factory.CreateCommand();
-			DbDataAdapter adapter = factory.CreateDataAdapter();
 			
 			try {
 				connection.ConnectionString = connectionString;
@@ -626,7 +624,6 @@ namespace DatabaseLinker
 			}
 		}
 
-		DataTable result = new DataTable();
 		bool state = false;
 
 		string[] connectionStrings = data.ConnectionString.Split(';');
@@ -641,13 +638,11 @@ namespace DatabaseLinker
 		try {
 			DbProviderFactory factory = DbProviderFactories.GetFactory(data.ProviderName);
 			DbConnection connection = factory.CreateConnection();
-			DbCommand command = factory.CreateCommand();
-			DbDataAdapter adapter = factory.CreateDataAdapter();
 
 			try {
 				connection.ConnectionString = connectionString;
 				connection.Open();
-				result = connection.GetSchema(data.SchemaType[data.SchemaTypeName].collectionName);
+				connection.GetSchema(data.SchemaType[data.SchemaTypeName].collectionName);
 				state = true;
 			} catch {
 				state = false;
@@ -667,7 +662,7 @@ namespace DatabaseLinker
 	/// <param name="sql">The sql string to use to perform the query.</param>
 	/// <param name="data">The DataObject associated with the query.</param>
 	/// <returns>A DataTable of results.</returns>
-	public static DataTable Query1(string sql, DataObject data)
+	public static DataTable QuerySilently(string sql, DataObject data)
 	{
 		string connectionString = CheckUserPassword(data, data.ConnectionString);
 		
@@ -763,7 +758,6 @@ namespace DatabaseLinker
 			DbProviderFactory factory = DbProviderFactories.GetFactory(data.ProviderName);
 			DbConnection connection = factory.CreateConnection();
 			DbCommand command = factory.CreateCommand();
-			DbDataAdapter adapter = factory.CreateDataAdapter();
 			connection.ConnectionString = connectionString;
 			command.CommandType = CommandType.Text;
 			command.CommandText = sql;
