@@ -13,7 +13,7 @@ namespace DatabaseLinker
         private readonly Application _application;
         private Document _document;
         private Elnerex.MindManager.Interop.DocumentBar _documentBar;
-        private DocumentBar documentBar;
+        private DocumentBar _documentBarControl;
         private Connection _connection;
         private SchemaType _schemaType;
         private bool _valid;
@@ -31,7 +31,7 @@ namespace DatabaseLinker
             _schemaType = SchemaType.GetSchemaType(_connection.type);
             _document = System.IO.File.Exists(fileName) ? _application.AllDocuments.Open(fileName) : _application.AllDocuments.Add(true);
             _valid = DataLayer.TestConnection(new DataObject(_connection, _schemaType, DatabaseLinker.SchemaTypeTables));
-            documentBar = new DocumentBar(this, _valid, fileName);
+            _documentBarControl = new DocumentBar(this, _valid, fileName);
 
             Transaction transaction = _document.NewTransaction(DatabaseLinker.DialogTitle);
             transaction.Execute += new ITransactionEvents_ExecuteEventHandler(transaction_Execute);
@@ -174,10 +174,10 @@ namespace DatabaseLinker
 
         private void transaction_Execute(Document pDocument)
         {
-            _documentBar = _document.DocumentBars.Add((int)documentBar.Handle,
+            _documentBar = _document.DocumentBars.Add((int)_documentBarControl.Handle,
                                                              false);
             _documentBar.BarPlacement = MmBarPlacement.mmBarPlacementTop;
-            _documentBar.Size = documentBar.PreferredSize;
+            _documentBar.Size = _documentBarControl.PreferredSize;
             _documentBar.IsVisible = true;
 
             var dataObject = new DataObject(_connection, _schemaType, DatabaseLinker.SchemaTypeTables);
@@ -233,7 +233,7 @@ namespace DatabaseLinker
                                 columnTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(DatabaseLinker.AttributeColumn,
                                                                                        columnTopic.Text);
                                 columnTopic.GetAttributes(DatabaseLinker.Uri).SetAttributeValue(
-                                    "Type", dc.DataType.ToString());
+                                    DatabaseLinker.AttributeType, dc.DataType.ToString());
                             }
                         }
                     }
@@ -289,13 +289,13 @@ namespace DatabaseLinker
                                                     DatabaseLinker.ExtensionConfigurationMap, false);
             }
 
-            documentBar.UpdateData();
+            _documentBarControl.UpdateData();
         }
 
         public void Dispose()
         {
-            documentBar.Dispose();
-            documentBar = null;
+            _documentBarControl.Dispose();
+            _documentBarControl = null;
             if (_documentBar != null)
             {
                 _documentBar.Delete();
