@@ -20,7 +20,7 @@ namespace DatabaseLinker
 
         public Commands(Application application)
         {
-            _application = application; ;
+            _application = application;
             _commands = _application.Commands;
 
             this.Initialize();

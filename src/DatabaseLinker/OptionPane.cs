@@ -82,16 +82,15 @@ namespace DatabaseLinker {
             }
          }
          this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-         DialogConnections dialogConnections = new DialogConnections((Connection)listBox_Connections.SelectedItem);
+         DialogConnections dialogConnections = new DialogConnections(connection);
          this.Cursor = System.Windows.Forms.Cursors.Default;
          if (dialogConnections.ShowDialog() == DialogResult.OK) {
-            int selectedIndex = this.listBox_Connections.SelectedIndex;
-            if (((Connection)listBox_Connections.SelectedItem).uri != dialogConnections.Connection.uri) {
-               Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
-               Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConfigurationMap);
-               Elnerex.Utility.RemoveKey(((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty));
+            if (connection.uri != dialogConnections.Connection.uri) {
+               Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
+               Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConfigurationMap);
+               Elnerex.Utility.RemoveKey(connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty));
             }
-            Component.connections.Remove((Connection)this.listBox_Connections.SelectedItem);
+            Component.connections.Remove(connection);
             Component.connections.Add(dialogConnections.Connection);
             Component.connections.Sort();
             Connection.SaveConnection(dialogConnections.Connection, Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + dialogConnections.Connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
@@ -143,10 +142,10 @@ namespace DatabaseLinker {
 
          DialogResult result = Elnerex.Utility.ShowQuestion(Properties.Resources.CaptionDeleteConnection);
          if (result == DialogResult.OK) {
-            Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
-            Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + ((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConfigurationMap);
-            Elnerex.Utility.RemoveKey(((Connection)listBox_Connections.SelectedItem).uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty));
-            Component.connections.Remove((Connection)this.listBox_Connections.SelectedItem);
+            Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConnection);
+            Elnerex.Utility.DeleteFile(Elnerex.Utility.UserDir + DatabaseLinker.FolderConnection + "\\" + connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty) + DatabaseLinker.ExtensionConfigurationMap);
+            Elnerex.Utility.RemoveKey(connection.uri.Replace(DatabaseLinker.UriConnection + ".", string.Empty));
+            Component.connections.Remove(connection);
 
             this.UpdateConnections();
             this.listBox_Connections_SelectedIndexChanged(null, null);
@@ -162,7 +161,7 @@ namespace DatabaseLinker {
             fileDialog.Filters.Delete(i--);
          }
          fileDialog.ButtonName = Properties.Resources.StringsImportButton;
-         fileDialog.Filters.Add(Properties.Resources.StringsImportExportFilter, "*" + DatabaseLinker.ExtensionConfiguration); ;
+         fileDialog.Filters.Add(Properties.Resources.StringsImportExportFilter, "*" + DatabaseLinker.ExtensionConfiguration);
          fileDialog.AllowMultiSelect = true;
          fileDialog.PreviewPane = false;
          fileDialog.Title = Properties.Resources.StringsImport;

@@ -15,11 +15,11 @@ namespace DatabaseLinker {
       public int CountShownRelationObjects;
       public bool ShowTaskPaneTab;
 
-      public static void SaveSettings(Settings options, String fileName) {
+      public static void SaveSettings(Settings settings, String fileName) {
          try {
             XmlSerializer serializer = new XmlSerializer(typeof(Settings));
             using (TextWriter writer = new StreamWriter(fileName))
-               serializer.Serialize(writer, options);
+               serializer.Serialize(writer, settings);
          }
          catch {
             Elnerex.Utility.ShowWarning(Properties.Resources.ErrorSaveSettings);
