@@ -730,9 +730,6 @@ namespace DatabaseLinker
 			command.Connection = connection;
 			adapter.SelectCommand = command;
 			adapter.Fill(ds);
-		} catch (DbException e) {
-			Elnerex.Utility.HandleError("Error while executing database query.", e);
-			return new DataTable("Error", "uri:elnerex.dblinker.error");
 		} catch (Exception e) {
 			Elnerex.Utility.HandleError("Error while executing database query.", e);
 			return new DataTable("Error", "uri:elnerex.dblinker.error");
